@@ -1465,7 +1465,7 @@ namespace BIV
             Find_COM();
         }
 
-        private void Manual_adr_MouseUp(object sender, MouseEventArgs e)
+        public void Manual_adr_MouseUp(object sender, MouseEventArgs e)
         {
             type_search = 2;            
             port_name.Visible = true;

@@ -413,6 +413,18 @@ namespace BIV
             try
             {
                 x = 0;
+                // Emptied once for the whole search, before any port's scan records a device.
+                SQLITE basa = new SQLITE();
+                if (type_search == 0)
+                {
+                    try
+                    {
+                        basa.delete_data("BASE_ADR");
+                    }
+                    catch
+                    {
+                    }
+                }
 
                 // Every listed port gets its own client and task, so the ports are scanned in
                 // parallel. x and number are shared between these tasks.
@@ -469,25 +481,12 @@ namespace BIV
         /// </summary>
         private void DoClientWork1(ModbusRtuClient client, string port_name) // Функция по поиску по указанному ranges адресов 
         {
-            SQLITE basa = new SQLITE();
-
             Span<byte> data;
             var time_04 = TimeSpan.FromMilliseconds(100);                                       //задержка в цикле
             int unitIdentifier = 0;
 
             //Пперменная величина для настройки интервала времени ожидания ответа мастера от сервера
             client.ReadTimeout = 1000;
-
-            if (type_search == 0)
-            {
-                try
-                {
-                    basa.delete_data("BASE_ADR");
-                }
-                catch
-                {
-                }
-            }
 
             // With ReadTimeout at 1000 ms, a port where nothing answers takes about 245 s to scan,
             // and each answer adds a 100 ms pause.
@@ -1071,6 +1070,8 @@ namespace BIV
                 // Cell 4 becomes a combo box that lists all 32 temperature setpoints of this
                 // address.
                 Table.Rows[Convert.ToInt16(number) - 1].Cells[4] = c1;
+                // Mono inserts a cell set by index instead of replacing it: drop the old one.
+                if (Table.Rows[Convert.ToInt16(number) - 1].Cells.Count > Table.ColumnCount) Table.Rows[Convert.ToInt16(number) - 1].Cells.RemoveAt(5);
 
                 for (int i = 1; i < number_point_temper + 1; i++)
                 {
@@ -1087,6 +1088,8 @@ namespace BIV
             {
                 DataGridViewComboBoxCell c1 = new DataGridViewComboBoxCell();
                 Table.Rows[Convert.ToInt16(number) - 1].Cells[4] = c1;
+                // Mono inserts a cell set by index instead of replacing it: drop the old one.
+                if (Table.Rows[Convert.ToInt16(number) - 1].Cells.Count > Table.ColumnCount) Table.Rows[Convert.ToInt16(number) - 1].Cells.RemoveAt(5);
 
                 for (int i = 1; i < number_point_shift + 1; i++)
                 {
@@ -1424,6 +1427,7 @@ namespace BIV
             Program.f1.stop_sreem = false;
             port_name.Visible = false;
             x = 0;
+            number = 0;
             cnt = 0;            
             progressBar1.Value = 0;
             port_select.Items.Clear();

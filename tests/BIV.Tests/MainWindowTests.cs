@@ -1,10 +1,12 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
 namespace BIV.Tests
 {
-    public class MainWindowTests : IClassFixture<Ui>
+    [Collection("program")]
+    public class MainWindowTests
     {
         private readonly Ui ui;
 
@@ -13,18 +15,144 @@ namespace BIV.Tests
             this.ui = ui;
         }
 
-        /// <summary>Ручной ввод: the port and address go through Message_find to polling.</summary>
+        [Fact]
+        public void Start_opens_the_window_and_creates_the_tables()
+        {
+            Assert.Equal("БИВ-RF Терминал", ui.Run(() => ui.Main.Text));
+            foreach (string table in new[] { "BIV_3_table_1", "BIV_3_table_2", "BIV_2_table_4", "BIV_2_table_3_SHIFT",
+                "BIV_2_table_4_SHIFT", "BIV_2_table_3_PRESS", "BIV_2_table_3_TEMPER", "BASE_ADR" })
+                Assert.Equal(1L, Ui.Query($"SELECT count(*) FROM sqlite_master WHERE name = '{table}'"));
+        }
+
+        /// <summary>Новый поиск адресов: the hub answers with its version and is recorded; the sensors
+        /// answer with their own address and are not. Stop_search ends the scan.</summary>
+        [Fact]
+        public void New_search_finds_the_hub_and_not_its_sensors()
+        {
+            ui.Run(() => Ui.Raise(ui.Main.New_swarch, "OnMouseUp", Ui.Mouse));
+            try
+            {
+                // Past the sensors' addresses (30) on every port.
+                Ui.WaitFor(() => ui.Run(() => ui.Main.x) >= 31 * ui.Main.ports.Length, 120);
+                var stop = ui.Run(() => { var s = new Stop_search(); s.Show(); return s; });
+                ui.Click(stop, "but_Ok");
+                Assert.Equal(1, ui.Main.end_search);
+                // The scan stops before its next address, within a read's timeout.
+                for (int x = -1; x != ui.Main.x; System.Threading.Thread.Sleep(1500))
+                    x = ui.Main.x;
+            }
+            finally
+            {
+                ui.Main.end_search = 0; // Stop_search is shown by nothing: a user's state has it at 0
+            }
+            Assert.Equal(1, ui.Main.find_var);
+            Assert.Equal(1L, Ui.Query("SELECT count(*) FROM BASE_ADR"));
+            Assert.Equal("1", Ui.Query($"SELECT address FROM BASE_ADR WHERE comport = '{Ui.Port}'"));
+            // Message_find's OK lists the port and the hub and starts polling.
+            var found = ui.Run(() => { var f = new Message_find(); f.Show(); return f; });
+            Assert.Equal("Найдены устройства ModBus", ui.Run(() => Ui.Find(found, "lab_find").Text));
+            ui.Click(found, "button1");
+            Assert.Equal(new object[] { Ui.Port }, ui.Run(() => ui.Main.port_select.Items.Cast<object>().ToArray()));
+            Assert.Equal("1", ui.Run(() => ui.Main.text_address.Text));
+            Assert.Contains(Ui.Port, ui.Run(() => ui.Main.Status_tool.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray()));
+            Ui.WaitFor(() => ui.Run(() => ui.Main.Table.Rows.Count) == 3);
+        }
+
+        [Fact]
+        public void Saved_addresses_find_the_hub_from_the_database()
+        {
+            ui.Run(() => ui.Main.ID_select.Items.Clear());
+            ui.SavedAddresses();
+            Assert.Equal(new object[] { 1 }, ui.Run(() => ui.Main.ID_select.Items.Cast<object>().ToArray()));
+            Ui.WaitFor(() => ui.Run(() => ui.Main.Table.Rows.Count) == 3);
+        }
+
         [Fact]
         public void Manual_input_reaches_polling()
         {
-            ui.Run(() => Ui.Raise(ui.Main.tool_search.DropDownItems[2], "OnMouseUp", Ui.Mouse));
-            var hand = ui.Window<Handmade>();
-            ui.Run(() => hand.Controls.OfType<ComboBox>().First().SelectedItem = Ui.Port);
-            ui.Click(hand, "but_Ok");
-            var found = ui.Window<Message_find>();
-            ui.Click(found, "button1");
+            ui.Run(() => ui.Main.text_address.Text = "");
+            ui.ManualInput();
             Ui.WaitFor(() => ui.Run(() => ui.Main.Table.Rows.Count) == 3);
             Assert.Equal("1", ui.Run(() => ui.Main.text_address.Text));
+            Assert.Equal(Ui.Port, ui.Run(() => ui.Main.Text_port.Text));
+        }
+
+        [Fact]
+        public void Choosing_port_then_hub_sets_the_address()
+        {
+            ui.Polling();
+            ui.Run(() =>
+            {
+                ui.Main.ID_select.Items.Clear();
+                Ui.Raise(ui.Main.port_select, "OnSelectedIndexChanged", EventArgs.Empty);
+            });
+            Assert.Equal("", ui.Run(() => ui.Main.text_address.Text));
+            Assert.Equal(new object[] { 1 }, ui.Run(() => ui.Main.ID_select.Items.Cast<object>().ToArray()));
+            ui.Run(() => ui.Main.ID_select.SelectedIndex = 0);
+            Assert.Equal("1", ui.Run(() => ui.Main.text_address.Text));
+            Ui.WaitFor(() => ui.Run(() => ui.Main.Table.Rows.Count) == 3);
+        }
+
+        [Fact]
+        public void Polling_shows_the_hub_time_and_sensors_and_logs_them()
+        {
+            ui.Polling();
+            string[][] rows = ui.Run(() => ui.Main.Table.Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()).ToArray());
+            Assert.Equal(new[] { "1", "10", "Датчик температуры", "12 : 20 : 00", "Точка - 1     18 C", "Сеанс состоялся", "0", "87" }, rows[0]);
+            Assert.Equal(new[] { "2", "20", "Датчик давления", "12 : 10 : 00", "101,325 кПа", "Сеанс связи не состоялся", "5", "64" }, rows[1]);
+            Assert.Equal(new[] { "3", "30", "Датчик уровня", "12 : 15 : 00", "Точка - 1     1,25 м", "Зарегистрирован", "1", "92" }, rows[2]);
+            Assert.Equal(32, ui.Run(() => ((DataGridViewComboBoxCell)ui.Main.Table.Rows[0].Cells[4]).Items.Count));
+            Assert.Matches(@"^20\d\d-\d\d-\d\d / \d\d:\d\d:\d\d$", ui.Run(() => Ui.Find(ui.Main, "lab_time").Text));
+            Ui.WaitFor(() => Convert.ToInt64(Ui.Query("SELECT count(*) FROM BIV_3_table_1")) > 0
+                && Convert.ToInt64(Ui.Query("SELECT count(*) FROM BIV_2_table_3_SHIFT WHERE address_BIV2 = '30'")) > 0);
+            Assert.Equal("101,325", Ui.Query("SELECT value_press FROM BIV_2_table_3_PRESS WHERE address_BIV2 = '20'"));
+            Assert.Equal("27,25", Ui.Query("SELECT temper_point_32 FROM BIV_2_table_3_TEMPER WHERE address_BIV2 = '10'"));
+        }
+
+        [Fact]
+        public void A_lost_port_shows_Port_disconnect()
+        {
+            ui.Polling();
+            ui.StopDevice();
+            try
+            {
+                var lost = ui.Window<Port_disconnect>();
+                Assert.Equal("Потеряна связь с портом " + Ui.Port, ui.Run(() => Ui.Find(lost, "lab_message").Text));
+                Assert.Equal(0, ui.Run(() => ui.Main.Table.Rows.Count));
+                ui.Click(lost, "but_Ok");
+            }
+            finally
+            {
+                ui.StartDevice();
+            }
+        }
+
+        [Fact]
+        public void Deleting_the_base_empties_every_table_and_polling_writes_again()
+        {
+            ui.SavedAddresses(); // База данных is enabled by a search
+            Ui.WaitFor(() => Convert.ToInt64(Ui.Query("SELECT count(*) FROM BIV_2_table_3_TEMPER")) > 0);
+            ui.Run(() => ((ToolStripMenuItem)ui.Main.MainMenuStrip.Items["Base"]).DropDownItems[0].PerformClick());
+            var ask = ui.Window<Delete_base>();
+            // Answered and counted in one go on the UI thread, before a poll can write again.
+            long[] counts = ui.Run(() =>
+            {
+                ((Button)Ui.Find(ask, "but_Ok")).PerformClick();
+                return new[] { "BIV_3_table_1", "BIV_2_table_3_PRESS", "BIV_2_table_3_TEMPER", "BIV_2_table_3_SHIFT", "BASE_ADR" }
+                    .Select(table => Convert.ToInt64(Ui.Query($"SELECT count(*) FROM {table}"))).ToArray();
+            });
+            Assert.Equal(new long[5], counts);
+            Ui.WaitFor(() => Convert.ToInt64(Ui.Query("SELECT count(*) FROM BIV_3_table_1")) > 0);
+        }
+
+        [Fact]
+        public void About_shows_the_name_and_version()
+        {
+            ui.Run(() => ((ToolStripMenuItem)ui.Main.MainMenuStrip.Items["help_menu"]).DropDownItems[1].PerformClick());
+            var info = ui.Window<Programm_info>();
+            Assert.Equal("БИВ-RF Терминал\nВерсия 1.0.0.0", ui.Run(() => Ui.Find(info, "lab_message").Text));
+            ui.Click(info, "but_Ok");
         }
     }
 }

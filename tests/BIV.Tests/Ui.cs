@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Data.SQLite;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -11,6 +12,11 @@ using Xunit;
 
 namespace BIV.Tests
 {
+    [CollectionDefinition("program")]
+    public class ProgramCollection : ICollectionFixture<Ui>
+    {
+    }
+
     /// <summary>
     /// The program as a user runs it: the device stand-in on /dev/ttyUSB0 and the main window on a
     /// thread of its own with its message loop. Tests act on the UI thread through Run.
@@ -96,5 +102,49 @@ namespace BIV.Tests
                 .Invoke(control, new object[] { args });
 
         public static readonly MouseEventArgs Mouse = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+
+        /// <summary>Поиск ModBus устройств -> Ручной ввод of the stand-in's port and hub 1, then OK.</summary>
+        public void ManualInput()
+        {
+            Run(() => Raise(Main.tool_search.DropDownItems[2], "OnMouseUp", Mouse));
+            var hand = Window<Handmade>();
+            Run(() => hand.Controls.OfType<ComboBox>().First().SelectedItem = Port);
+            Click(hand, "but_Ok");
+            Click(Window<Message_find>(), "button1");
+        }
+
+        /// <summary>Поиск ModBus устройств -> Сохраненные адреса (enabled once polling has logged), then OK.</summary>
+        public void SavedAddresses()
+        {
+            Polling();
+            new SQLITE().basa_write_address("0", "1", Port);
+            WaitFor(() => Run(() => Main.Save_adr_search.Enabled));
+            Run(() => Raise(Main.Save_adr_search, "OnMouseUp", Mouse));
+            var found = Window<Message_find>();
+            Assert.Equal("Найдены устройства ModBus", Run(() => Find(found, "lab_find").Text));
+            Click(found, "button1");
+        }
+
+        /// <summary>Brings the main window to polling the hub's three sensors.</summary>
+        public void Polling()
+        {
+            if (!Run(() => Main.Table.Rows.Count == 3 && Main.prep == 0 && Main.Visible))
+                ManualInput();
+            WaitFor(() => Run(() => Main.Table.Rows.Count == 3 && Main.prep == 0));
+        }
+
+        /// <summary>Waits for a poll cycle to be past its serial traffic (slots 5.. are empty).</summary>
+        public void Quiet() => WaitFor(() => Run(() => Main.progressBar1.Value >= 5 && Main.progressBar1.Value <= 20 && Main.prep == 0));
+
+        public static object Query(string sql)
+        {
+            using (var db = new SQLiteConnection("Data Source=C:\\\\BIV3_sqlite.db; Version=3;"))
+            {
+                db.Open();
+                return new SQLiteCommand(sql, db).ExecuteScalar();
+            }
+        }
+
+        public static Control Find(Form form, string name) => form.Controls.Find(name, true)[0];
     }
 }

@@ -41,6 +41,9 @@ namespace BIV
             Program.f1.portname[0] = box_port.Text;
             Program.f1.id[0] = (int)box_address.Value;
             Program.f1.find_var = 1;
+            // Polling stops for the search, as for the other two (it would reset the progress bar).
+            Program.f1.prep = 1;
+            Program.f1.timer_mobus.Stop();
             Program.f1.Manual_adr_MouseUp(this, null);
             this.Close();
         }

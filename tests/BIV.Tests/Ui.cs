@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -146,5 +147,22 @@ namespace BIV.Tests
         }
 
         public static Control Find(Form form, string name) => form.Controls.Find(name, true)[0];
+
+        /// <summary>Acts on the X display as a user would (for modal dialogs).</summary>
+        public static void Xdotool(string arguments)
+        {
+            var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false });
+            Assert.True(process.WaitForExit(30000), "xdotool " + arguments);
+        }
+
+        /// <summary>The named item of a window's menu, at any depth.</summary>
+        public static ToolStripItem Item(Form form, string name) =>
+            form.Controls.OfType<MenuStrip>().SelectMany(m => Items(m.Items)).First(i => i.Name == name);
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>
+            items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : new ToolStripItem[0]));
+
+        /// <summary>A device's holding registers, read on the UI thread (while polling, after Quiet).</summary>
+        public short[] Holding(string unit, int count) => Run(() => new ModBus_ReadAO_03().commmand_read_AO(unit, count, Port));
     }
 }

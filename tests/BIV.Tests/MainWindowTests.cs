@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -153,6 +155,49 @@ namespace BIV.Tests
             var info = ui.Window<Programm_info>();
             Assert.Equal("БИВ-RF Терминал\nВерсия 1.0.0.0", ui.Run(() => Ui.Find(info, "lab_message").Text));
             ui.Click(info, "but_Ok");
+        }
+
+        /// <summary>Справка -> Просмотр справки opens BIV3.chm, which the build puts beside the program,
+        /// in the help viewer (MONO_HELP_VIEWER).</summary>
+        [Fact]
+        public void Help_opens_the_help_file_in_the_viewer()
+        {
+            string viewer = Path.Combine(Path.GetTempPath(), "biv-viewer.sh"), opened = viewer + ".args";
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" > " + opened + "\n");
+            Process.Start("chmod", "+x " + viewer).WaitForExit();
+            File.Delete(opened);
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            ui.Run(() => Ui.Item(ui.Main, "просмотрСправкиToolStripMenuItem").PerformClick());
+            Ui.WaitFor(() => File.Exists(opened) && new FileInfo(opened).Length > 0);
+            Assert.Equal("BIV3.chm", File.ReadAllText(opened).Trim());
+            Assert.True(File.Exists(Path.Combine(AppContext.BaseDirectory, "BIV3.chm")));
+        }
+
+        /// <summary>Выход closes the program: a second one, started as a user starts it, is clicked.</summary>
+        [Fact]
+        public void Exit_button_ends_the_program()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "biv-exit")).FullName;
+            string[] others = Ui.Xdotool("search --name RF").Split('\n');
+            var program = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppContext.BaseDirectory, "BIV.exe") + "\"")
+            {
+                UseShellExecute = false,
+                WorkingDirectory = dir,
+            });
+            try
+            {
+                Assert.False(program.WaitForExit(5000));
+                string window = "";
+                Ui.WaitFor(() => (window = Ui.Xdotool("search --onlyvisible --name RF").Split('\n')
+                    .Except(others).FirstOrDefault() ?? "") != "");
+                Ui.Xdotool($"mousemove --window {window} 1000 70 click 1");
+                Assert.True(program.WaitForExit(20000));
+            }
+            finally
+            {
+                if (!program.HasExited)
+                    program.Kill();
+            }
         }
     }
 }

@@ -149,10 +149,12 @@ namespace BIV.Tests
         public static Control Find(Form form, string name) => form.Controls.Find(name, true)[0];
 
         /// <summary>Acts on the X display as a user would (for modal dialogs).</summary>
-        public static void Xdotool(string arguments)
+        public static string Xdotool(string arguments)
         {
-            var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false });
+            var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = process.StandardOutput.ReadToEnd();
             Assert.True(process.WaitForExit(30000), "xdotool " + arguments);
+            return output.Trim();
         }
 
         /// <summary>The named item of a window's menu, at any depth.</summary>

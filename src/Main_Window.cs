@@ -502,8 +502,8 @@ namespace BIV
                 else
                 {
                     unitIdentifier = j;
-                    // The ports' scans count here at once: each step takes its own number.
-                    cmd_progressbar(Interlocked.Increment(ref x));
+                    x += 1;
+                    cmd_progressbar(x);
                     try
                     {
                         if (type_search == 0)

@@ -15,7 +15,10 @@ namespace BIV
                 if (!string.IsNullOrEmpty(name) && !Program.f1.port_select.Items.Contains(name))
                 {
                     Program.f1.port_select.Items.Add(name);
-                    Program.f1.Status_tool.Items.Add(new ToolStripStatusLabel(name));
+                    if (!Program.f1.Status_tool.Items.ContainsKey(name))
+                    {
+                        Program.f1.Status_tool.Items.Add(new ToolStripStatusLabel(name) { Name = name });
+                    }
                 }
             }
         }

@@ -18,9 +18,9 @@ namespace FluentModbus
         private SerialPort port;
         private int readTimeout = 1000;
 
-        public int BaudRate { get; set; } = 9600;
-        public Parity Parity { get; set; } = Parity.Even;
-        public StopBits StopBits { get; set; } = StopBits.One;
+        public int BaudRate { get; set; }
+        public Parity Parity { get; set; }
+        public StopBits StopBits { get; set; }
 
         public int ReadTimeout
         {
@@ -37,7 +37,6 @@ namespace FluentModbus
         {
             port = new SerialPort(portName, BaudRate, Parity, 8, StopBits) { ReadTimeout = readTimeout, WriteTimeout = readTimeout };
             port.Open();
-            port.DiscardInBuffer();
         }
 
         public void Close()

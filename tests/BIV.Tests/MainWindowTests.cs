@@ -170,6 +170,9 @@ namespace BIV.Tests
             ui.Run(() => Ui.Item(ui.Main, "просмотрСправкиToolStripMenuItem").PerformClick());
             Ui.WaitFor(() => File.Exists(opened) && new FileInfo(opened).Length > 0);
             Assert.Equal("BIV3.chm", File.ReadAllText(opened).Trim());
+            File.Delete(opened); // the title bar's help button does the same
+            ui.Run(() => Ui.Raise(ui.Main, "OnHelpButtonClicked", new System.ComponentModel.CancelEventArgs()));
+            Ui.WaitFor(() => File.Exists(opened) && File.ReadAllText(opened).Trim() == "BIV3.chm");
             Assert.True(File.Exists(Path.Combine(AppContext.BaseDirectory, "BIV3.chm")));
         }
 

@@ -71,9 +71,15 @@ namespace BIV.Tests
             StopDevice();
         }
 
-        public T Run<T>(Func<T> f) => (T)Main.Invoke(f);
+        /// <summary>Runs on the UI thread; a UI thread that stays blocked fails the test.</summary>
+        public T Run<T>(Func<T> f)
+        {
+            IAsyncResult call = Main.BeginInvoke(f);
+            Assert.True(call.AsyncWaitHandle.WaitOne(60000), "the window does not answer");
+            return (T)Main.EndInvoke(call);
+        }
 
-        public void Run(Action a) => Main.Invoke(a);
+        public void Run(Action a) => Run(() => { a(); return 0; });
 
         public static void WaitFor(Func<bool> condition, int seconds = 30)
         {
@@ -134,8 +140,13 @@ namespace BIV.Tests
             WaitFor(() => Run(() => Main.Table.Rows.Count == 3 && Main.prep == 0));
         }
 
-        /// <summary>Waits for a poll cycle to be past its serial traffic (slots 5.. are empty).</summary>
-        public void Quiet() => WaitFor(() => Run(() => Main.progressBar1.Value >= 5 && Main.progressBar1.Value <= 20 && Main.prep == 0));
+        /// <summary>Waits for a fresh poll cycle to be past its serial traffic (slots 5.. are empty);
+        /// the bar keeps its value while polling pauses.</summary>
+        public void Quiet()
+        {
+            WaitFor(() => Run(() => Main.progressBar1.Value < 5 && Main.prep == 0));
+            WaitFor(() => Run(() => Main.progressBar1.Value >= 5 && Main.progressBar1.Value <= 20 && Main.prep == 0));
+        }
 
         public static object Query(string sql)
         {

@@ -130,8 +130,11 @@ namespace BIV
         /// <summary>Закрытие окна</summary>
         private void BIV3_nastr_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Only shows the main form. Its poll timer and prep are restored only by the Exit
-            // button and the Exit menu item.
+            // Restores the main form's polling that start_biv3 paused, as the Exit button does, so
+            // the window's close box returns to polling too.
+            Program.f1.flag_port = 0;
+            Program.f1.prep = 0;
+            Program.f1.timer_mobus.Start();
             Program.f1.Show();
         }
 
@@ -161,7 +164,7 @@ namespace BIV
         private void maskedTextBox_hour_TextChanged(object sender, EventArgs e)
         {
             // A failed parse yields 0, which passes both checks. Values from 24 up clear the box,
-            // and a two-digit valid hour moves focus to minutes.
+            // and a two-digit valid hour typed in the box moves focus to minutes.
             Int32.TryParse(maskedTextBox_hour.Text, out int hur_biv3);
             
             if ((maskedTextBox_hour.Text.Length >= 2) && (hur_biv3 < 24))
@@ -170,7 +173,7 @@ namespace BIV
                 // This change lives in sd only until the next tick replaces the array with a fresh
                 // read.
                 sd[6] = Convert.ToInt16(hour);//час работы
-                maskedTextBox_min.Focus();//переход в следующее положение - минуты
+                if (maskedTextBox_hour.Focused) maskedTextBox_min.Focus();//переход в следующее положение - минуты
             }
             if ((hur_biv3 < 0) || (hur_biv3 > 23))
             {
@@ -187,7 +190,7 @@ namespace BIV
             {
                 string min = maskedTextBox_min.Text;//мин. работы
                 sd[7] = Convert.ToInt16(min);//мин. работы
-                maskedTextBox_sec.Focus();//переход в следующее положение - секунды
+                if (maskedTextBox_min.Focused) maskedTextBox_sec.Focus();//переход в следующее положение - секунды
             }
             if ((min_biv3 < 0) || (min_biv3 > 59))
             {
@@ -200,10 +203,13 @@ namespace BIV
         {
             Int32.TryParse(maskedTextBox_sec.Text, out int sec_biv3);
 
-            if ((sec_biv3 < 0) || (sec_biv3 > 59))
+            if ((maskedTextBox_sec.Text.Length >= 2) && (sec_biv3 < 60))
             {
                 string sec = maskedTextBox_sec.Text;//сек.работы
                 sd[8] = Convert.ToInt16(sec);//сек.работы
+            }
+            if ((sec_biv3 < 0) || (sec_biv3 > 59))
+            {
                 maskedTextBox_sec.Clear();//вернуть в прежнее состояние при ошибке
             }
         }
@@ -217,7 +223,7 @@ namespace BIV
             {
                 string day = maskedTextBox_day.Text;//день работы
                 sd[9] = Convert.ToInt16(day);//день
-                maskedTextBox_mon.Focus();//переход в следующее положение - месяц
+                if (maskedTextBox_day.Focused) maskedTextBox_mon.Focus();//переход в следующее положение - месяц
             }
             if ((day_biv3 < 0) || (day_biv3 > 31))
             {
@@ -234,7 +240,7 @@ namespace BIV
             {
                 string mon = maskedTextBox_mon.Text;//месяц работы
                 sd[10] = Convert.ToInt16(mon);//месяц
-                maskedTextBox_yar.Focus();//переход в следующее положение - год
+                if (maskedTextBox_mon.Focused) maskedTextBox_yar.Focus();//переход в следующее положение - год
             }
             if ((mon_biv3 < 0) || (mon_biv3 > 12))
             {
@@ -245,13 +251,16 @@ namespace BIV
         /// <summary>Изменение года</summary>
         private void maskedTextBox_yar_TextChanged(object sender, EventArgs e)
         {
-            Int32.TryParse(maskedTextBox_sec.Text, out int yar_biv3);
+            Int32.TryParse(maskedTextBox_yar.Text, out int yar_biv3);
 
-            if ((yar_biv3 < 0) || (yar_biv3 > 99))
+            if ((maskedTextBox_yar.Text.Length >= 2) && (yar_biv3 < 100))
             {
                 string yar = maskedTextBox_yar.Text;//год работы
                 sd[11] = Convert.ToInt16(yar);//год
-                maskedTextBox_sec.Clear();//вернуть в прежнее состояние при ошибке
+            }
+            if ((yar_biv3 < 0) || (yar_biv3 > 99))
+            {
+                maskedTextBox_yar.Clear();//вернуть в прежнее состояние при ошибке
             }
         }
 
@@ -330,8 +339,8 @@ namespace BIV
             version = version.Replace("-", ".");
             text_ver.Text = version;
 
-            // Each tick rewrites these boxes. The handlers then move focus along hour to minute
-            // and day to month to year every second.
+            // Each tick rewrites these boxes. The handlers move focus on only from the box that
+            // has it, so a field being edited elsewhere keeps the focus.
             maskedTextBox_hour.Text = sd[6].ToString("D2");
             maskedTextBox_min.Text = sd[7].ToString("D2");
             maskedTextBox_sec.Text = sd[8].ToString("D2");

@@ -28,9 +28,8 @@ namespace BIV
             TimeSpan delay = TimeSpan.FromMilliseconds(200);
             client.ReadTimeout = 1000;
 
-            // Connect and the packing loop are outside the try, so port errors and out-of-range
-            // values reach the caller before anything is sent.
-            client.Connect(port_name);
+            // The packing loop and Connect are outside the try, so out-of-range values reach the
+            // caller before the port is opened, and port errors before anything is sent.
             byte[] write = new byte[22];
             int index = pos;
             for (int i = 0; i < 22; i++)
@@ -48,6 +47,7 @@ namespace BIV
                     index++;
                 }
             }
+            client.Connect(port_name);
             try
             {
                 this.write_status = 1;
@@ -83,7 +83,6 @@ namespace BIV
             TimeSpan delay = TimeSpan.FromMilliseconds(200);
             client.ReadTimeout = 1000;
 
-            client.Connect(port_name);
             byte[] write = new byte[size * 2];
 
             for (int i = 0; i < size; i++)
@@ -94,16 +93,25 @@ namespace BIV
                 write[i * 2] = s[1];
                 write[i * 2 + 1] = s[0];
             }
-            client.WriteMultipleRegisters(Convert_Result, (int)pos, write);
-            // Each write is followed by a 200 ms pause before the port is closed.
-            Thread.Sleep(delay);
-            client.Close();
+            client.Connect(port_name);
+            // Each write is followed by a 200 ms pause before the port is closed; a failed write
+            // closes it too.
+            try
+            {
+                client.WriteMultipleRegisters(Convert_Result, (int)pos, write);
+                Thread.Sleep(delay);
+            }
+            finally
+            {
+                client.Close();
+            }
 
         }
 
         /// <summary>
         /// Writes size registers from address pos, taking values from sd starting at index start.
-        /// The high byte is always 0.
+        /// The high byte is always 0, so each value must be 0..255; another throws before the port
+        /// is opened.
         /// </summary>
         public void write_10_array_biv3(string ID, short[] sd, int pos, int size, int start) //Запись для последней версии тестера с массива начиная с определённой позиции
         {
@@ -121,7 +129,6 @@ namespace BIV
             TimeSpan delay = TimeSpan.FromMilliseconds(200);
             client.ReadTimeout = 1000;
 
-            client.Connect(port_name);
             byte[] write = new byte[size * 2];
             int index = start;
             for (int i = 0; i < size * 2; i++)
@@ -142,13 +149,21 @@ namespace BIV
                     catch
                     {
                         Console.WriteLine("Error - слишком большое или малое значение");
+                        throw;
                     }
                     index++;
                 }
             }
-            client.WriteMultipleRegisters(Convert_Result, pos, write);
-            Thread.Sleep(delay);
-            client.Close();
+            client.Connect(port_name);
+            try
+            {
+                client.WriteMultipleRegisters(Convert_Result, pos, write);
+                Thread.Sleep(delay);
+            }
+            finally
+            {
+                client.Close();
+            }
         }
 
 
@@ -179,9 +194,15 @@ namespace BIV
 
             client.Connect(port_name);
 
-            client.WriteMultipleRegisters(Convert_Result, 0, b);
-            Thread.Sleep(delay);
-            client.Close();
+            try
+            {
+                client.WriteMultipleRegisters(Convert_Result, 0, b);
+                Thread.Sleep(delay);
+            }
+            finally
+            {
+                client.Close();
+            }
 
         }
 
@@ -215,9 +236,15 @@ namespace BIV
 
             client.Connect(port_name);
 
-            client.WriteMultipleRegisters(Convert_Result, pos, b);
-            Thread.Sleep(delay);
-            client.Close();
+            try
+            {
+                client.WriteMultipleRegisters(Convert_Result, pos, b);
+                Thread.Sleep(delay);
+            }
+            finally
+            {
+                client.Close();
+            }
         }
 
 

@@ -56,6 +56,17 @@ namespace BIV.Tests
         public void Synchronisation_sets_the_hub_clock_to_the_computers()
         {
             var window = Open();
+            // A time and date typed into the boxes go to the hub with Save, seconds and year too.
+            ui.Run(() =>
+            {
+                foreach (var box in new[] { "hour:10", "min:20", "sec:30", "day:05", "mon:06", "yar:30" })
+                    Ui.Find(window, "maskedTextBox_" + box.Split(':')[0]).Text = box.Split(':')[1];
+                ((Button)Ui.Find(window, "but_save_biv3")).PerformClick();
+            });
+            ui.Click(ui.Window<Message_save>(), "but_Ok");
+            short[] typed = ui.Holding("1", 12);
+            var saved = new DateTime(2000 + typed[11], typed[10], typed[9], typed[6], typed[7], typed[8]);
+            Assert.InRange((saved - new DateTime(2030, 6, 5, 10, 20, 30)).TotalSeconds, 0, 5);
             ui.Click(window, "but_synchro");
             var synchro = ui.Window<Synchro>();
             Assert.False(ui.Run(() => window.but_synchro.Enabled));
@@ -64,7 +75,9 @@ namespace BIV.Tests
             Assert.InRange((DateTime.Now - hub).TotalSeconds, -1, 5);
             ui.Click(synchro, "but_Ok");
             Assert.True(ui.Run(() => window.but_synchro.Enabled));
-            Exit(window);
+            // The window's close box returns to polling as Exit does.
+            ui.Run(() => window.Close());
+            Assert.True(ui.Run(() => ui.Main.Visible && ui.Main.timer_mobus.Enabled && ui.Main.prep == 0));
         }
 
         [Fact]

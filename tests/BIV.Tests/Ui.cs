@@ -160,11 +160,14 @@ namespace BIV.Tests
         public static Control Find(Form form, string name) => form.Controls.Find(name, true)[0];
 
         /// <summary>Acts on the X display as a user would (for modal dialogs).</summary>
-        public static string Xdotool(string arguments)
+        public static string Xdotool(string arguments) => Command("xdotool", arguments);
+
+        /// <summary>Runs a command and returns what it printed.</summary>
+        public static string Command(string file, string arguments)
         {
-            var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            var process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
             string output = process.StandardOutput.ReadToEnd();
-            Assert.True(process.WaitForExit(30000), "xdotool " + arguments);
+            Assert.True(process.WaitForExit(30000), file + " " + arguments);
             return output.Trim();
         }
 

@@ -511,25 +511,29 @@ namespace BIV
                             data = client.ReadInputRegisters<byte>(unitIdentifier, 0, 44);
                             System.Threading.Thread.Sleep(time_04);
 
-                            // Written on every answered read. number advances only when the
-                            // address is accepted, so the next accepted address overwrites a
-                            // rejected one.
-                            portname[number] = port_name;
-
-                            // An address counts as found when the first two bytes, high byte
-                            // first, differ from the address itself: data[0] = 0x00 and data[1] =
-                            // 0x05 give 5, so unit 5 answering 5 is not counted. A unit that does
-                            // not answer throws into the catch below and is skipped.
-                            if (unitIdentifier != ((data[0] << 8) | data[1]))
+                            // The ports' tasks share number, portname and id, so one task at a
+                            // time fills a slot. The port name is written on every answered read;
+                            // number advances only when the address is accepted, so the next
+                            // accepted address overwrites a rejected one.
+                            lock (id)
                             {
-                                id[number] = unitIdentifier;
+                                portname[number] = port_name;
 
-                                // The database write is queued to the UI thread. number is boxed
-                                // by value, so the increment below does not change the queued row.
-                                this.BeginInvoke(new MyDelegate_wr_sql(sql_wr_adr), new object[] { number, unitIdentifier, port_name });
-                                number += 1;
-                                find_var = 1;
-                                Base.Enabled = true;
+                                // An address counts as found when the first two bytes, high byte
+                                // first, differ from the address itself: data[0] = 0x00 and data[1] =
+                                // 0x05 give 5, so unit 5 answering 5 is not counted. A unit that does
+                                // not answer throws into the catch below and is skipped.
+                                if (unitIdentifier != ((data[0] << 8) | data[1]))
+                                {
+                                    id[number] = unitIdentifier;
+
+                                    // The database write is queued to the UI thread. number is boxed
+                                    // by value, so the increment below does not change the queued row.
+                                    this.BeginInvoke(new MyDelegate_wr_sql(sql_wr_adr), new object[] { number, unitIdentifier, port_name });
+                                    number += 1;
+                                    find_var = 1;
+                                    Base.Enabled = true;
+                                }
                             }
                         }
                         else if (type_search == 1)
@@ -639,7 +643,7 @@ namespace BIV
 
                     // isEqual was computed before this snapshot is refreshed, so it tells sql_wr
                     // whether the hub array changed since the previous poll.
-                    for (int i = 0; i < 43; i++)
+                    for (int i = 0; i < 44; i++)
                     {
                         massiv_1_1[i] = massiv_1[i];
                     }                    
@@ -824,7 +828,7 @@ namespace BIV
                             //Сохранение матрицы SHIFT
                             if (ttmp == 41)
                             {
-                                for (int g = 0; g < 40; g++)
+                                for (int g = 0; g < 41; g++)
                                 {
                                     arr_shift[i, g] = massiv_biv2[g];
                                 }

@@ -70,13 +70,14 @@ namespace BIV
                     // A null id is stored as an empty string, not as SQL NULL.
                     m_sqlCmd.Parameters.AddWithValue("@id", id ?? "");
 
-                    // BIV_3_table_1 has a unique index on cur_time, so a row whose cur_time is
-                    // already stored fails here and is discarded without a message.
+                    // BIV_3_table_1 has a unique index on cur_date and cur_time, so a row whose
+                    // date and time are already stored fails here and is discarded without a
+                    // message. Any other error reaches the handler below.
                     try
                     {
                         m_sqlCmd.ExecuteNonQuery();
                     }
-                    catch
+                    catch (SQLiteException ex) when (ex.ResultCode == SQLiteErrorCode.Constraint)
                     {
                     }                   
                 }
@@ -126,7 +127,7 @@ namespace BIV
                     {
                         m_sqlCmd.ExecuteNonQuery();
                     }
-                    catch {
+                    catch (SQLiteException ex) when (ex.ResultCode == SQLiteErrorCode.Constraint) {
                     }
                 }              
 
@@ -182,7 +183,7 @@ namespace BIV
                     {
                         m_sqlCmd.ExecuteNonQuery();
                     }
-                    catch {
+                    catch (SQLiteException ex) when (ex.ResultCode == SQLiteErrorCode.Constraint) {
                     }
                 }
 
@@ -252,7 +253,7 @@ namespace BIV
                     {
                         m_sqlCmd.ExecuteNonQuery();
                     }
-                    catch {
+                    catch (SQLiteException ex) when (ex.ResultCode == SQLiteErrorCode.Constraint) {
                     }
                 }
             }
@@ -313,9 +314,12 @@ namespace BIV
                 }
 
 
-                // Makes cur_time unique in BIV_3_table_1, which is what drops repeated status rows
-                // in write_massiv. This must run after the table exists.
-                m_sqlCmd.CommandText = "CREATE UNIQUE INDEX IF NOT EXISTS idx_column_uniq_biv3 ON BIV_3_table_1 (cur_time)";
+                // Makes the pair cur_date, cur_time unique in BIV_3_table_1, which is what drops
+                // repeated status rows in write_massiv. This must run after the table exists. The
+                // older index on cur_time alone is dropped from existing files.
+                m_sqlCmd.CommandText = "DROP INDEX IF EXISTS idx_column_uniq_biv3";
+                m_sqlCmd.ExecuteNonQuery();
+                m_sqlCmd.CommandText = "CREATE UNIQUE INDEX IF NOT EXISTS idx_column_uniq_biv3_date ON BIV_3_table_1 (cur_date, cur_time)";
                 m_sqlCmd.ExecuteNonQuery();
 
 
@@ -397,7 +401,7 @@ namespace BIV
             // BASE_ADR.
             m_sqlCmd = new SQLiteCommand();
             string dbfilename = "C:\\\\BIV3_sqlite.db";
-            SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
+            using SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
             dbConn2.Open(); // Открыть базу данных 
             m_sqlCmd.Connection = dbConn2;
 
@@ -457,8 +461,9 @@ namespace BIV
             {
                 m_sqlCmd.ExecuteNonQuery();
             }
-            catch
+            catch (SQLiteException ex)
             {
+                MessageBox.Show("Error: " + ex.Message);
             }
             dbConn2.Close();
         }
@@ -472,7 +477,7 @@ namespace BIV
             // a null id still count, because write_massiv stores them as an empty string.
             SQLiteCommand cmd = new SQLiteCommand();
             string dbfilename = "C:\\\\BIV3_sqlite.db";
-            SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
+            using SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
 
             dbConn2.Open();
             cmd.Connection = dbConn2;
@@ -494,7 +499,7 @@ namespace BIV
         {
             m_sqlCmd = new SQLiteCommand();
             string dbfilename = "C:\\\\BIV3_sqlite.db";
-            SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
+            using SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
             dbConn2.Open();
             m_sqlCmd.Connection = dbConn2;
 
@@ -514,7 +519,7 @@ namespace BIV
         {
             m_sqlCmd = new SQLiteCommand();
             string dbfilename = "C:\\\\BIV3_sqlite.db";
-            SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
+            using SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
             dbConn2.Open();
             m_sqlCmd.Connection = dbConn2;
 

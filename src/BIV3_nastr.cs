@@ -163,11 +163,12 @@ namespace BIV
         /// <summary>Изменение часов</summary>
         private void maskedTextBox_hour_TextChanged(object sender, EventArgs e)
         {
-            // A failed parse yields 0, which passes both checks. Values from 24 up clear the box,
-            // and a two-digit valid hour typed in the box moves focus to minutes.
-            Int32.TryParse(maskedTextBox_hour.Text, out int hur_biv3);
+            // While one digit is typed the box may read "1_", which does not parse, so nothing is
+            // stored. Values from 24 up clear the box, and a two-digit valid hour typed in the box
+            // moves focus to minutes.
+            bool parsed = Int32.TryParse(maskedTextBox_hour.Text, out int hur_biv3);
             
-            if ((maskedTextBox_hour.Text.Length >= 2) && (hur_biv3 < 24))
+            if (parsed && (maskedTextBox_hour.Text.Length >= 2) && (hur_biv3 < 24))
             {
                 string hour = maskedTextBox_hour.Text;//час работы
                 // This change lives in sd only until the next tick replaces the array with a fresh
@@ -184,9 +185,9 @@ namespace BIV
         /// <summary>Изменение минут</summary>
         private void maskedTextBox_min_TextChanged(object sender, EventArgs e)
         {
-            Int32.TryParse(maskedTextBox_min.Text, out int min_biv3);
+            bool parsed = Int32.TryParse(maskedTextBox_min.Text, out int min_biv3);
 
-            if ((maskedTextBox_min.Text.Length >= 2) && (min_biv3 < 60))
+            if (parsed && (maskedTextBox_min.Text.Length >= 2) && (min_biv3 < 60))
             {
                 string min = maskedTextBox_min.Text;//мин. работы
                 sd[7] = Convert.ToInt16(min);//мин. работы
@@ -201,9 +202,9 @@ namespace BIV
         /// <summary>Изменение секунд</summary>
         private void maskedTextBox_sec_TextChanged(object sender, EventArgs e)
         {
-            Int32.TryParse(maskedTextBox_sec.Text, out int sec_biv3);
+            bool parsed = Int32.TryParse(maskedTextBox_sec.Text, out int sec_biv3);
 
-            if ((maskedTextBox_sec.Text.Length >= 2) && (sec_biv3 < 60))
+            if (parsed && (maskedTextBox_sec.Text.Length >= 2) && (sec_biv3 < 60))
             {
                 string sec = maskedTextBox_sec.Text;//сек.работы
                 sd[8] = Convert.ToInt16(sec);//сек.работы
@@ -217,9 +218,9 @@ namespace BIV
         /// <summary>Изменение дней</summary>
         private void maskedTextBox_day_TextChanged(object sender, EventArgs e)
         {
-            Int32.TryParse(maskedTextBox_day.Text, out int day_biv3);
+            bool parsed = Int32.TryParse(maskedTextBox_day.Text, out int day_biv3);
 
-            if ((maskedTextBox_day.Text.Length >= 2) && (day_biv3 < 32))
+            if (parsed && (maskedTextBox_day.Text.Length >= 2) && (day_biv3 < 32))
             {
                 string day = maskedTextBox_day.Text;//день работы
                 sd[9] = Convert.ToInt16(day);//день
@@ -234,9 +235,9 @@ namespace BIV
         /// <summary>Изменение месяца</summary>
         private void maskedTextBox_mon_TextChanged(object sender, EventArgs e)
         {
-            Int32.TryParse(maskedTextBox_mon.Text, out int mon_biv3);
+            bool parsed = Int32.TryParse(maskedTextBox_mon.Text, out int mon_biv3);
 
-            if ((maskedTextBox_mon.Text.Length >= 2) && (mon_biv3 < 13))
+            if (parsed && (maskedTextBox_mon.Text.Length >= 2) && (mon_biv3 < 13))
             {
                 string mon = maskedTextBox_mon.Text;//месяц работы
                 sd[10] = Convert.ToInt16(mon);//месяц
@@ -251,9 +252,9 @@ namespace BIV
         /// <summary>Изменение года</summary>
         private void maskedTextBox_yar_TextChanged(object sender, EventArgs e)
         {
-            Int32.TryParse(maskedTextBox_yar.Text, out int yar_biv3);
+            bool parsed = Int32.TryParse(maskedTextBox_yar.Text, out int yar_biv3);
 
-            if ((maskedTextBox_yar.Text.Length >= 2) && (yar_biv3 < 100))
+            if (parsed && (maskedTextBox_yar.Text.Length >= 2) && (yar_biv3 < 100))
             {
                 string yar = maskedTextBox_yar.Text;//год работы
                 sd[11] = Convert.ToInt16(yar);//год

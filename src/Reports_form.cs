@@ -82,6 +82,10 @@ namespace BIV
         /// </summary>
         private Thread t;
         private convertacion conv = new convertacion();
+        /// <summary>
+        /// min and max limits by device address, read once per archive report. sql_rd clears it.
+        /// </summary>
+        private System.Collections.Generic.Dictionary<string, double[]> limits = new System.Collections.Generic.Dictionary<string, double[]>();
         private ModBus_ReadAO_03 read_tabl4 = new ModBus_ReadAO_03();
         ModBus_read_byte_04 read_byte = new ModBus_read_byte_04();
 
@@ -166,6 +170,21 @@ namespace BIV
             }
                   
         }
+        /// <summary>
+        /// Gives the min and max limits of the device at adres, from limits or, the first time
+        /// in a report, read over Modbus (holding registers 12 to 15) and kept there.
+        /// </summary>
+        private void row_limits(string adres, out double min, out double max)
+        {
+            if (!limits.ContainsKey(adres))
+            {
+                short[] txt_exa4 = read_tabl4.commmand_read_AO(adres, 16, Program.f1.Text_port.Text);
+                limits[adres] = new double[] { Convert.ToDouble(conv.arrayInt16_to_string(new short[] { txt_exa4[12], txt_exa4[13] })),
+                    Convert.ToDouble(conv.arrayInt16_to_string(new short[] { txt_exa4[14], txt_exa4[15] })) };
+            }
+            min = limits[adres][0];
+            max = limits[adres][1];
+        }
         private SQLiteCommand period_command(string sql, SQLiteConnection conn)
         {
             SQLiteCommand cmd = new SQLiteCommand(sql, conn);
@@ -176,13 +195,15 @@ namespace BIV
         /// <summary>
         /// This builds the archive report for the chosen period. For each table that
         /// flag_sel_device selects, it reads the rows twice: once to find an address, then, after
-        /// reading that device's limits over Modbus, to post one grid row per point. It is called
+        /// reading that device's limits over Modbus, to post one grid row per point, judged against
+        /// the limits of the row's own device (row_limits). It is called
         /// from but_reports_Click on the UI thread, so the form does not respond until the database
         /// and Modbus reads finish.
         /// </summary>
         private void sql_rd()
         {
             read_tabl4 = new ModBus_ReadAO_03();
+            limits.Clear();
             int all = 16;
             short[] txt_exa4 = new short[16];
             Byte min_lim = 0;
@@ -214,7 +235,7 @@ namespace BIV
                                 {
                                      // Each row overwrites adres1, so the address in column 2 of
                                      // the last row returned decides which device's limits are
-                                     // read. An empty period leaves adres1 empty and skips the
+                                     // read first. An empty period leaves adres1 empty and skips the
                                      // whole temperature part, including the clearing of the grid
                                      // below.
                                      adres1 = Convert.ToString(reader1.GetString(2));
@@ -224,9 +245,9 @@ namespace BIV
                         if (adres1 != "")
                         {
                             // min and max come from the device at adres1 at the moment of the
-                            // report, not from the database. Every row of the period is judged
-                            // against these present limits, even rows stored while the device held
-                            // other limits.
+                            // report, not from the database, and are kept in limits. Every row of
+                            // the period is judged against the present limits of its own device,
+                            // even rows stored while the device held other limits.
                             txt_exa4 = read_tabl4.commmand_read_AO(adres1, all, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
@@ -236,12 +257,13 @@ namespace BIV
                             array[0] = txt_exa4[14];
                             array[1] = txt_exa4[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
+                            limits[adres1] = new double[] { min, max };
 
                             // Rows are removed from the end, so the indices still to be removed do
                             // not shift. The final grid row is left, as in every loop of this
                             // form.
                             int k_rem = dataGrid_reports.Rows.Count - 1;
-                            if (k_rem > 1)
+                            if (k_rem > 0)
                             {
                                 for (int ir = k_rem - 1; ir >= 0; ir--)
                                 {
@@ -261,6 +283,7 @@ namespace BIV
                                     while (reader1.Read())
                                     {
                                         m++;
+                                        row_limits(reader1.GetString(2), out min, out max);
 
                                         short f1 = Convert.ToInt16((reader1.GetString(5)));
                                         short f5 = Convert.ToInt16((reader1.GetString(6)));
@@ -287,9 +310,9 @@ namespace BIV
                                                 // arrive as a negative number. For "-32768", the
                                                 // short is promoted to int and -32768 & 32768 gives
                                                 // 32768, which counts as set. Any throw here leaves
-                                                // the method through the empty catch at the end.
-                                                // Rows already posted stay in the grid and no
-                                                // colouring is queued.
+                                                // the method through the catch at the end, which
+                                                // shows the error. Rows already posted stay in the
+                                                // grid and no colouring is queued.
                                                 c = (Convert.ToInt16((reader1.GetString(14))) & 1);
                                             }
                                             else
@@ -523,8 +546,8 @@ namespace BIV
                                             c = 0;
                                             // A value equal to a limit counts as reaching it: with
                                             // min = 10, a reading of 10 gives min_lim = 1. All 32
-                                            // points of every row are compared with the same min
-                                            // and max.
+                                            // points of a row are compared with the same min and
+                                            // max, those of the row's device.
                                             if (Convert.ToDouble(reader1.GetString(17 + i)) <= min)
                                             {
                                                 min_lim = 1;
@@ -569,7 +592,7 @@ namespace BIV
                         //Считывание датчиков давления из базы SQLite
                         adres1 = "";
                         // Pressure part of the combined report. The address of the last row again
-                        // decides whose limits are read, and an empty period skips this part.
+                        // decides whose limits are read first, and an empty period skips this part.
                         using (SQLiteDataReader reader1 = period_command("SELECT *  FROM BIV_2_table_3_PRESS WHERE " +
                         "c_date BETWEEN @start AND @stop ", conn).ExecuteReader())
                         {
@@ -592,6 +615,7 @@ namespace BIV
                             array[0] = txt_exa4[14];
                             array[1] = txt_exa4[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
+                            limits[adres1] = new double[] { min, max };
 
                             using (SQLiteDataReader reader1 = period_command("SELECT *  FROM BIV_2_table_3_PRESS WHERE " +
                            "c_date BETWEEN @start AND @stop ", conn).ExecuteReader())
@@ -607,6 +631,7 @@ namespace BIV
                                         // these numbers continue from whatever k held when the
                                         // report started.
                                         k++;
+                                        row_limits(reader1.GetString(2), out min, out max);
 
                                         short f1 = Convert.ToInt16((reader1.GetString(5)));
                                         short f5 = Convert.ToInt16((reader1.GetString(11)));
@@ -664,7 +689,7 @@ namespace BIV
                         //Считывание датчиков уровня из Data Base SQLite
                         adres1 = "";
                     // Level part of the combined report. It follows the same two-pass pattern,
-                    // with the last row's address deciding the limits.
+                    // with the last row's address deciding the limits read first.
                     using (SQLiteDataReader reader1 = period_command("SELECT *  FROM BIV_2_table_3_SHIFT WHERE " +
                     "c_date BETWEEN @start AND @stop ", conn).ExecuteReader())
                     {
@@ -687,6 +712,7 @@ namespace BIV
                             array[0] = txt_exa4[14];
                             array[1] = txt_exa4[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
+                            limits[adres1] = new double[] { min, max };
 
                             using (SQLiteDataReader reader1 = period_command("SELECT *  FROM BIV_2_table_3_SHIFT WHERE " +
                            "c_date BETWEEN @start AND @stop ", conn).ExecuteReader())
@@ -696,6 +722,7 @@ namespace BIV
                                     while (reader1.Read())
                                     {
                                         k++;
+                                        row_limits(reader1.GetString(2), out min, out max);
                                         short f1 = Convert.ToInt16((reader1.GetString(5)));
                                         short f5 = Convert.ToInt16((reader1.GetString(11)));
                                         short f6 = Convert.ToInt16((reader1.GetString(6)));
@@ -824,9 +851,10 @@ namespace BIV
                         array[0] = txt_exa4[14];
                         array[1] = txt_exa4[15];
                         max = Convert.ToDouble(conv.arrayInt16_to_string(array));
+                        limits[addr] = new double[] { min, max };
 
                         int k_rem = dataGrid_reports.Rows.Count - 1;
-                        if (k_rem > 1)
+                        if (k_rem > 0)
                         {
                             for (int ir = k_rem - 1; ir >= 0; ir--)
                             {
@@ -844,6 +872,7 @@ namespace BIV
                             while (reader1.Read())
                             {
                                 m++;
+                                row_limits(reader1.GetString(2), out min, out max);
 
                                 short f1 = Convert.ToInt16((reader1.GetString(5)));
                                 short f5 = Convert.ToInt16((reader1.GetString(11)));
@@ -1077,8 +1106,8 @@ namespace BIV
                                         }
                                     }
                                     // This uses the same limit rule as everywhere in this form:
-                                    // equal to a limit counts, and min and max come from the last
-                                    // row's device.
+                                    // equal to a limit counts, and min and max come from the row's
+                                    // device.
                                     if (Convert.ToDouble(reader1.GetString(17 + i)) <= min)
                                     {
                                         min_lim = 1;
@@ -1144,11 +1173,12 @@ namespace BIV
                         array[0] = txt_exa4[14];
                         array[1] = txt_exa4[15];
                         max = Convert.ToDouble(conv.arrayInt16_to_string(array));
+                        limits[adres1] = new double[] { min, max };
 
                         // This uses the same backward removal as the other branches, and the final
                         // grid row stays.
                         int k_rem = dataGrid_reports.Rows.Count - 1;
-                        if (k_rem > 1)
+                        if (k_rem > 0)
                         {
                             for (int ir = k_rem - 1; ir >= 0; ir--)
                             {
@@ -1167,6 +1197,7 @@ namespace BIV
                                 {
                                     string Status_sens = "";
                                     m++;
+                                    row_limits(reader1.GetString(2), out min, out max);
 
                                     short f1 = Convert.ToInt16((reader1.GetString(5)));
                                     short f5 = Convert.ToInt16((reader1.GetString(11)));
@@ -1240,9 +1271,10 @@ namespace BIV
                         array[0] = txt_exa4[14];
                         array[1] = txt_exa4[15];
                         max = Convert.ToDouble(conv.arrayInt16_to_string(array));
+                        limits[adres1] = new double[] { min, max };
 
                         int k_rem = dataGrid_reports.Rows.Count - 1;
-                        if (k_rem > 1)
+                        if (k_rem > 0)
                         {
                             for (int ir = k_rem - 1; ir >= 0; ir--)
                             {
@@ -1260,6 +1292,7 @@ namespace BIV
                                 while (reader1.Read())
                                 {
                                     m++;
+                                    row_limits(reader1.GetString(2), out min, out max);
 
                                     short f1 = Convert.ToInt16((reader1.GetString(5)));
                                     short f5 = Convert.ToInt16((reader1.GetString(11)));
@@ -1343,16 +1376,16 @@ namespace BIV
                         }
                     }
                 }
-                // The connection is closed only on the normal path. A thrown exception goes to the
-                // empty catch below, which ends the report without a message and leaves the rows
-                // already posted.
+                // A thrown exception goes to the catch below, which closes the connection, shows the
+                // error and leaves the rows already posted.
                 conn.Close();
                 // A final colouring pass, queued after every row posted by whichever branch ran.
                 this.BeginInvoke(new MyDelegate_table_color(Table_color), new object[] { 0, min_lim, max_lim });
             }
-            catch
+            catch (Exception ex)
             {
-
+                m_sqlCmd.Connection?.Close();
+                MessageBox.Show("Error: " + ex.Message);
             }
         }
         /// <summary>
@@ -1380,8 +1413,8 @@ namespace BIV
 
         /// <summary>
         /// This pauses the polling of Program.f1 while the form is open: prep is set to 1,
-        /// timer_mobus is stopped and Program.f1.t is joined. but_exit_Click and menu_exit_Click
-        /// undo this when leaving.
+        /// timer_mobus is stopped and Program.f1.t is joined. but_exit_Click, menu_exit_Click and
+        /// Reports_FormClosed undo this when leaving.
         /// </summary>
         private void Reports_Load(object sender, EventArgs e)
         {
@@ -1413,10 +1446,13 @@ namespace BIV
         }
 
         /// <summary>
-        /// Program.f1 is shown again on every close path, including the title-bar button.
+        /// Program.f1 is shown again and its polling resumed on every close path, including the
+        /// title-bar button.
         /// </summary>
         private void Reports_FormClosed(object sender, FormClosedEventArgs e)
         {
+            Program.f1.prep = 0;
+            Program.f1.timer_mobus.Start();
             Program.f1.Show();
 
         }
@@ -1619,6 +1655,7 @@ namespace BIV
                                             if (shtTxData_Port1[13] == 1)
                                             {
                                                 Status = "Превышение порога";
+                                                m_adres = "Выполнен";
                                             }
                                             else
                                             {
@@ -2255,7 +2292,7 @@ namespace BIV
             if (flag_type_period == 0)
             {
                 string Email = Program.f1.text_address.Text;
-                flag_sel_device = 0;
+                flag_sel_device = 2;
                 short[] shtTxData_Port1 = new short[100];
                 int txLength_Port1 = 18;
                 short adres1 = 0;
@@ -2268,6 +2305,7 @@ namespace BIV
                 // with max1 - 1.
                 this.Invoke(new System.Threading.ThreadStart(() => progressBar.Maximum = 30));
                 string Number = "";
+                int step = 0;        // non-zero slots polled before the current one
                 for (int i = 0; i < 31; i++)
                 {
                     adres1 = Program.f1.adr_massiv[i];
@@ -2349,6 +2387,7 @@ namespace BIV
                                         if (shtTxData_Port1[13] == 1)
                                         {
                                             Status = "Превышение порога";
+                                            m = "Выполнен";
                                         }
                                         else
                                         {
@@ -2410,12 +2449,12 @@ namespace BIV
                                     Number = "";
                                 }
                             }
-                            // This is posted with i - 1, and only for non-zero addresses. With
-                            // devices in slots 0, 1 and 2, max1 is 3 and the maximum is 2. The
+                            // This is posted only for non-zero addresses, with step - 1, whatever
+                            // their slots. With three devices, max1 is 3 and the maximum is 2. The
                             // posted values -1, 0 and 1 show as 0, 1 and 2, and the third ends the
                             // run. With no non-zero address nothing is posted, p never runs and
                             // export stays disabled.
-                            this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { i - 1 });
+                            this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { step++ - 1 });
                         }
                     }
                 }
@@ -2439,7 +2478,7 @@ namespace BIV
             if (flag_type_period == 0)
             {
                 string Email = Program.f1.text_address.Text;
-                flag_sel_device = 0;
+                flag_sel_device = 3;
                 short[] shtTxData_Port1 = new short[100];
                 int txLength_Port1 = 41;
                 short adres1 = 0;
@@ -2448,6 +2487,7 @@ namespace BIV
                 double min = 0;
                 double max = 0;
                 string Number = "";
+                int step = 0;        // non-zero slots polled before the current one
                 for (int i = 0; i < 31; i++)
                 {
                     adres1 = Program.f1.adr_massiv[i];
@@ -2635,11 +2675,11 @@ namespace BIV
                                 }
                             }
                         }
-                        // This follows the same progress rule as Press. Each non-zero slot posts i
-                        // - 1, and the run ends when i - 1 + 1 equals max1 - 1. With a single
-                        // device in slot 0, max1 is 1, the maximum is 0 and the first step ends
-                        // the run.
-                        this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { i - 1 });
+                        // This follows the same progress rule as Press. Each non-zero slot posts
+                        // step - 1, so the bar shows step, and the run ends at the last device,
+                        // where step equals max1 - 1. With a single device in any slot, max1 is 1,
+                        // the maximum is 0 and the first step ends the run.
+                        this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { step++ - 1 });
                     }
                 }
             }
@@ -2662,7 +2702,7 @@ namespace BIV
             if (flag_type_period == 0)
             {
                 string Email = Program.f1.text_address.Text;
-                flag_sel_device = 0;
+                flag_sel_device = 1;
                 short[] shtTxData_Port1 = new short[84];
                 int txLength_Port1 = 84;
                 short adres1 = 0;
@@ -2671,6 +2711,7 @@ namespace BIV
                 double min = 0;
                 double max = 0;
                 string Number = "";
+                int step = 0;        // non-zero slots polled before the current one
 
                 for (int i = 0; i < 31; i++)
                 {
@@ -3064,9 +3105,9 @@ namespace BIV
                             }
                         } 
                         // This follows the same progress rule as Press and Shift. One step is
-                        // posted per non-zero address, with x = i - 1, after all 32 rows of that
-                        // address have been posted.
-                        this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { i - 1 });
+                        // posted per non-zero address, with x = step - 1, after all 32 rows of
+                        // that address have been posted.
+                        this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { step++ - 1 });
                     }
                 }
                 // The colouring is posted only inside the live-mode branch, after every row of the
@@ -3276,9 +3317,8 @@ namespace BIV
             {
                 LabStartDate.Visible = true;
                 StartDateTime.Visible = true;
-                // A key press stores the date only, without a time. A later value change writes
-                // the full form again.
-                cur_date_start = dateTimePicker1.Value.ToString("yyyy-MM-dd");
+                // A key press stores the same date and time form as a value change.
+                cur_date_start = dateTimePicker1.Value.ToString("yyyy-MM-dd HH:mm:ss");
                 cur_time_start = dateTimePicker1.Value.ToString("HH:MM:ss");
                 StartDateTime.Text = dateTimePicker1.Value.ToString("dd.MM.yyyy   Время: HH.mm.ss");
             }
@@ -3286,7 +3326,7 @@ namespace BIV
             {
                 LabEndDate.Visible = true;
                 EndDateTime.Visible = true;
-                cur_date_stop = dateTimePicker1.Value.ToString("yyyy-MM-dd");
+                cur_date_stop = dateTimePicker1.Value.ToString("yyyy-MM-dd HH:mm:ss");
                 cur_time_stop = dateTimePicker1.Value.ToString("HH:MM:ss");
                 EndDateTime.Text = dateTimePicker1.Value.ToString("dd.MM.yyyy   Время: HH.mm.ss");
             }
@@ -3409,8 +3449,8 @@ namespace BIV
         {
             // Writes the grid into a new workbook through Excel automation: the title area is
             // B2:L2, the headers are in row 4, and the data starts in row 5 in columns B to L.
-            // excelToolStripMenuItem_Click disables the buttons and the menu first; they are
-            // enabled again on cancel or after a successful save.
+            // excelToolStripMenuItem_Click disables the buttons and the menu first and enables
+            // them again when this method returns, whatever the outcome.
             saveFileDialog1.DefaultExt = ".xlsx";
             saveFileDialog1.AddExtension = true;
             saveFileDialog1.Filter = "Excel files(*.xlsx)|*.xlsx";
@@ -3426,9 +3466,10 @@ namespace BIV
                     return;
                 }
             }
+            Microsoft.Office.Interop.Excel.Application m_app = null;
             try
             {
-                Microsoft.Office.Interop.Excel.Application m_app = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                m_app = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                 Microsoft.Office.Interop.Excel.Workbook m_Book = m_app.Workbooks.Add(Type.Missing);
                 Worksheet m_sheet = (Worksheet)m_app.ActiveSheet;
 
@@ -3539,7 +3580,7 @@ namespace BIV
                 try
                 {
                     // Only COMException from saving and closing is shown here. Any other error in
-                    // this method ends in the outer empty catch.
+                    // this method is shown by the outer catch.
                     m_Book.SaveAs(exceldef, Type.Missing, Type.Missing,
                             Type.Missing, Type.Missing, Type.Missing,
                             XlSaveAsAccessMode.xlNoChange,
@@ -3556,9 +3597,19 @@ namespace BIV
                     MessageBox.Show("Error: " + ex.Message);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show("Error: " + ex.Message);
+            }
+            finally
+            {
+                // Saved, cancelled or failed, the hidden Excel is quit without a prompt and released.
+                if (m_app != null)
+                {
+                    m_app.DisplayAlerts = false;
+                    m_app.Quit();
+                    Marshal.ReleaseComObject(m_app);
+                }
             }
     }
  
@@ -3580,9 +3631,9 @@ namespace BIV
             try
             {
 
-                // The second argument true makes the writer append: exporting to an existing file
-                // adds lines after its contents instead of replacing them.
-                System.IO.StreamWriter sw1 = new System.IO.StreamWriter(txt_file, true, System.Text.Encoding.GetEncoding(1251));
+                // The second argument false makes the writer replace an existing file, as the save
+                // dialog's overwrite prompt says.
+                System.IO.StreamWriter sw1 = new System.IO.StreamWriter(txt_file, false, System.Text.Encoding.GetEncoding(1251));
 
                 string s = "";
                 // The final grid row is skipped here as well, and the hidden Min and Max cells are
@@ -3611,7 +3662,7 @@ namespace BIV
                 sw1.Close();
                 MessageBox.Show("Файл сохранен");
             }
-            catch (System.Runtime.InteropServices.COMException ex)
+            catch (Exception ex)
             {
                 MessageBox.Show("Error: " + ex.Message);
             }
@@ -3625,6 +3676,9 @@ namespace BIV
             but_exit.Enabled = false;
             menu.Enabled = false;
             Export_Excel_module();
+            but_reports.Enabled = true;
+            but_exit.Enabled = true;
+            menu.Enabled = true;
         }
         //*******************************************
         private void текстToolStripMenuItem_Click(object sender, EventArgs e)

@@ -7,6 +7,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         dynamic Workbooks { get; }
         object ActiveSheet { get; }
+        bool DisplayAlerts { get; set; }
+        void Quit();
     }
 
     public interface Workbook

@@ -18,7 +18,6 @@ namespace BIV
         /// 5 the sensor count, and 6 to 11 are hour, minute, second, day, month and two-digit year.
         /// </summary>
         short[] sd;
-        int tmp_value;
         private Message_save mes_save;
         /// <summary>
         /// Counts timer1 ticks. The extra table is reread only while this stays below 3, so
@@ -64,11 +63,9 @@ namespace BIV
             //чтение конфигурации БИВ3
             sd = MB.commmand_read(ID);
 
-            short ver = sd[0];
-
             // Custom format splits the digits from the right, so 1203 becomes "1-2-03" and is
             // shown as "1.2.03".
-            string version = String.Format("{0:#-#-##}", ver);
+            string version = String.Format("{0:#-#-##}", sd[0]);
             version = version.Replace("-", ".");
             text_ver.Text = version;
 
@@ -170,10 +167,9 @@ namespace BIV
             
             if (parsed && (maskedTextBox_hour.Text.Length >= 2) && (hur_biv3 < 24))
             {
-                string hour = maskedTextBox_hour.Text;//час работы
                 // This change lives in sd only until the next tick replaces the array with a fresh
                 // read.
-                sd[6] = Convert.ToInt16(hour);//час работы
+                sd[6] = Convert.ToInt16(hur_biv3);//час работы
                 if (maskedTextBox_hour.Focused) maskedTextBox_min.Focus();//переход в следующее положение - минуты
             }
             if ((hur_biv3 < 0) || (hur_biv3 > 23))
@@ -189,8 +185,7 @@ namespace BIV
 
             if (parsed && (maskedTextBox_min.Text.Length >= 2) && (min_biv3 < 60))
             {
-                string min = maskedTextBox_min.Text;//мин. работы
-                sd[7] = Convert.ToInt16(min);//мин. работы
+                sd[7] = Convert.ToInt16(min_biv3);//мин. работы
                 if (maskedTextBox_min.Focused) maskedTextBox_sec.Focus();//переход в следующее положение - секунды
             }
             if ((min_biv3 < 0) || (min_biv3 > 59))
@@ -206,8 +201,7 @@ namespace BIV
 
             if (parsed && (maskedTextBox_sec.Text.Length >= 2) && (sec_biv3 < 60))
             {
-                string sec = maskedTextBox_sec.Text;//сек.работы
-                sd[8] = Convert.ToInt16(sec);//сек.работы
+                sd[8] = Convert.ToInt16(sec_biv3);//сек.работы
             }
             if ((sec_biv3 < 0) || (sec_biv3 > 59))
             {
@@ -222,8 +216,7 @@ namespace BIV
 
             if (parsed && (maskedTextBox_day.Text.Length >= 2) && (day_biv3 < 32))
             {
-                string day = maskedTextBox_day.Text;//день работы
-                sd[9] = Convert.ToInt16(day);//день
+                sd[9] = Convert.ToInt16(day_biv3);//день
                 if (maskedTextBox_day.Focused) maskedTextBox_mon.Focus();//переход в следующее положение - месяц
             }
             if ((day_biv3 < 0) || (day_biv3 > 31))
@@ -239,8 +232,7 @@ namespace BIV
 
             if (parsed && (maskedTextBox_mon.Text.Length >= 2) && (mon_biv3 < 13))
             {
-                string mon = maskedTextBox_mon.Text;//месяц работы
-                sd[10] = Convert.ToInt16(mon);//месяц
+                sd[10] = Convert.ToInt16(mon_biv3);//месяц
                 if (maskedTextBox_mon.Focused) maskedTextBox_yar.Focus();//переход в следующее положение - год
             }
             if ((mon_biv3 < 0) || (mon_biv3 > 12))
@@ -256,8 +248,7 @@ namespace BIV
 
             if (parsed && (maskedTextBox_yar.Text.Length >= 2) && (yar_biv3 < 100))
             {
-                string yar = maskedTextBox_yar.Text;//год работы
-                sd[11] = Convert.ToInt16(yar);//год
+                sd[11] = Convert.ToInt16(yar_biv3);//год
             }
             if ((yar_biv3 < 0) || (yar_biv3 > 99))
             {
@@ -272,30 +263,19 @@ namespace BIV
             ModBus_write_10 write_10 = new ModBus_write_10();
             timer1.Stop();
 
-            string c;
-
             var time = DateTime.Now;
-            // The round trip through "D2" leaves the number unchanged, so 7 goes to "07" and back
-            // to 7.
-            c = time.Hour.ToString("D2");
-            sd[6] = Convert.ToInt16(c);
+            sd[6] = Convert.ToInt16(time.Hour);
 
-            c = time.Minute.ToString("D2");
-            sd[7] = Convert.ToInt16(c);
+            sd[7] = Convert.ToInt16(time.Minute);
 
-            c = time.Second.ToString("D2");
-            sd[8] = Convert.ToInt16(c);
+            sd[8] = Convert.ToInt16(time.Second);
 
-            c = time.Day.ToString("D2");
-            sd[9] = Convert.ToInt16(c);
+            sd[9] = Convert.ToInt16(time.Day);
 
-            c = time.Month.ToString("D2");
-            sd[10] = Convert.ToInt16(c);
+            sd[10] = Convert.ToInt16(time.Month);
 
-            c = time.Year.ToString("D2");
             // The unit keeps a two-digit year, so 2024 is stored as 24.
-            int y_0 = time.Year % 100;
-            sd[11] = Convert.ToInt16(y_0);
+            sd[11] = Convert.ToInt16(time.Year % 100);
 
             // These assignments fire the TextChanged handlers, which store the same values into sd
             // again.
@@ -335,8 +315,7 @@ namespace BIV
             // read itself.
             System.Threading.Thread.Sleep(100);
 
-            short ver = sd[0];
-            string version = String.Format("{0:#-#-##}", ver);
+            string version = String.Format("{0:#-#-##}", sd[0]);
             version = version.Replace("-", ".");
             text_ver.Text = version;
 
@@ -368,7 +347,6 @@ namespace BIV
         {
             // Resets the counter that timer2 advances.
             time_open = 0;
-            tmp_value = Convert.ToInt16(numericUpDown1.Value);
         }
 
         /// <summary>Вызов справки</summary>
@@ -388,26 +366,18 @@ namespace BIV
             // confirmation window is shown.
             ModBus_write_10 write_10 = new ModBus_write_10();
             timer1.Stop();
-            string c;
             var time = DateTime.Now;
-            c = time.Hour.ToString("D2");
-            sd[6] = Convert.ToInt16(c);
+            sd[6] = Convert.ToInt16(time.Hour);
 
-            c = time.Minute.ToString("D2");
-            sd[7] = Convert.ToInt16(c);
+            sd[7] = Convert.ToInt16(time.Minute);
 
-            c = time.Second.ToString("D2");
-            sd[8] = Convert.ToInt16(c);
+            sd[8] = Convert.ToInt16(time.Second);
 
-            c = time.Day.ToString("D2");
-            sd[9] = Convert.ToInt16(c);
+            sd[9] = Convert.ToInt16(time.Day);
 
-            c = time.Month.ToString("D2");
-            sd[10] = Convert.ToInt16(c);
+            sd[10] = Convert.ToInt16(time.Month);
 
-            c = time.Year.ToString("D2");
-            int y_0 = time.Year % 100;
-            sd[11] = Convert.ToInt16(y_0);
+            sd[11] = Convert.ToInt16(time.Year % 100);
 
             maskedTextBox_hour.Text = sd[6].ToString("D2");
             maskedTextBox_min.Text = sd[7].ToString("D2");

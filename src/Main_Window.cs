@@ -1,16 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 using System.Threading;
 using System.Threading.Tasks;
 
-using System.Data.SQLite;
 using FluentModbus;
 
 
@@ -43,13 +39,10 @@ namespace BIV
         public string[] point_press = new string[248]; // масиив под точки давления
         public double[] point_press_lim_min = new double[248];  // Миимум точик давления
         public double[] point_press_lim_max = new double[248];//  Мксимум точик давления
-        double[,] point_temper_lim_min = new double[248, number_point_temper];  // Миимум точик температуры
-        double[,] point_temper_lim_max = new double[248, number_point_temper];  //Мксимум точик температуры
 
         public short[] massiv_biv2 = new short[100]; //обший масиив
         short[] massiv_1 = new short[44]; //масиив биви32
         short[] massiv_1_1 = new short[44]; //масиив биви32
-        short[] massiv_2 = new short[44]; //масиив биви32
         private BIV2_setup_press newForm_setup_1;
         private BIV2_setup_temper newForm_setup_2;
         private BIV2_setup_shift newForm_setup_3;
@@ -114,15 +107,12 @@ namespace BIV
         public byte start_hand;
         
         public short[] adr_massiv = new short[32];  //масиив 31-го найденного адреса датчика
-        DataGridViewComboBoxCell c = new DataGridViewComboBoxCell();
-        byte[] mb_adr = new byte[2];
         public string[] portname = new string[1024];  //масиив для записи в базу имени порта
         public int[] id = new int[1024];              //масиив для записи в базу адреса устройства
         string current_date = "";                     //текущая дата для таблицы OUTPUT_देата
         string current_time = "";                     //текущее время для таблицы OUTPUT_देата
         string current_date_biv3 = "";               //текущая дата из БИВ3 для таблицы OUTPUT_देата
         string current_time_biv3 = "";               //текущее время из БИВ3 для таблицы OUTPUT_देата
-        short[] sd = new short[16];
 
         public Main_Window()
         {
@@ -430,10 +420,7 @@ namespace BIV
                 // parallel. x and number are shared between these tasks.
                 for (int i_port_number = 0; i_port_number < ports.Length; i_port_number++)
                 {
-                    string i = ports[i_port_number];
-                    object tmp1 = i.ToString();
-                    var port_obj = tmp1;
-                    var port_name = port_obj.ToString();
+                    var port_name = ports[i_port_number];
                     // 9600 baud, no parity, one stop bit.
                     var client = new ModbusRtuClient              // Установка параметровy ModBus соединения
                     {
@@ -821,9 +808,6 @@ namespace BIV
                                 {
                                     arr_temper[i, g] = massiv_biv2[g];
                                 }
-                                short[] g1 = new short[2];
-                                g1[0] = massiv_biv2[84];
-                                g1[1] = massiv_biv2[83];
                             }
                             //Сохранение матрицы SHIFT
                             if (ttmp == 41)
@@ -956,8 +940,7 @@ namespace BIV
                                     Array_status_11 = "Сеанс состоялся";
                                 }
 
-                                string Array_sv_error_11 = "";
-                                Array_sv_error_11 = (Array_sv_error[i]).ToString();
+                                string Array_sv_error_11 = Array_sv_error[i].ToString();
 
                                 string Array_bat_11 = Array_bat[i].ToString();
 

@@ -36,12 +36,8 @@ namespace BIV
 
              // Centers over the main window with integer halves: f1 800x600 at (100,50) and this
              // 275x220 gives (363,240).
-             int x = Program.f1.Size.Width;
-             int c = Program.f1.Size.Height;
-             int i = this.Size.Width;
-             int k = this.Size.Height;
-             int n = (x / 2) - (i / 2) + Program.f1.Location.X;
-             int p = (c / 2) - (k / 2) + Program.f1.Location.Y;
+             int n = (Program.f1.Size.Width / 2) - (this.Size.Width / 2) + Program.f1.Location.X;
+             int p = (Program.f1.Size.Height / 2) - (this.Size.Height / 2) + Program.f1.Location.Y;
              this.Location = new Point(n, p);
         }
 

@@ -24,13 +24,9 @@ namespace BIV
         {
             // Replaces the shorter designer text on every load.
             lab_messege.Text = "Вы хотите зарегистрировать этот порт как ModBus-порт?";
-            int t = Program.f1.Size.Width;
-            int c = Program.f1.Size.Height;
-            int i = this.Size.Width;
-            int k = this.Size.Height;
             // Same centering as Message_find; StartPosition is Manual, so this Location is kept.
-            int n = (t / 2) - (i / 2) + Program.f1.Location.X;
-            int p = (c / 2) - (k / 2) + Program.f1.Location.Y;
+            int n = (Program.f1.Size.Width / 2) - (this.Size.Width / 2) + Program.f1.Location.X;
+            int p = (Program.f1.Size.Height / 2) - (this.Size.Height / 2) + Program.f1.Location.Y;
             this.Location = new Point(n, p);
 
         }

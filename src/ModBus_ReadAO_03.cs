@@ -26,7 +26,6 @@ namespace BIV
 
             port_name = name;
 
-            TimeSpan delay = TimeSpan.FromMilliseconds(100);
             try
             {
                 client.Connect(port_name);

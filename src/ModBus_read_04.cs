@@ -38,7 +38,6 @@ namespace BIV
             string port_name; //название порта
             port_name = Program.f1.Text_port.Text;
 
-            TimeSpan delay = TimeSpan.FromMilliseconds(100);
             try
             {
                 client.Connect(port_name);

@@ -26,7 +26,7 @@ namespace BIV
             try
             {
                 client.Connect(port_name);
-                var registers = client.ReadInputRegisters<byte>((int)ID, 0, number);
+                var registers = client.ReadInputRegisters<byte>(ID, 0, number);
                 int count = 0;
                 for (int i = 0; i < number - 1; i += 2)
                 {

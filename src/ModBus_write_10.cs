@@ -51,7 +51,7 @@ namespace BIV
             try
             {
                 this.write_status = 1;
-                client.WriteMultipleRegisters(Convert_Result, (int)pos, write);
+                client.WriteMultipleRegisters(Convert_Result, pos, write);
                 Thread.Sleep(delay);
                 this.write_status = 0;
                 client.Close();
@@ -98,7 +98,7 @@ namespace BIV
             // closes it too.
             try
             {
-                client.WriteMultipleRegisters(Convert_Result, (int)pos, write);
+                client.WriteMultipleRegisters(Convert_Result, pos, write);
                 Thread.Sleep(delay);
             }
             finally

@@ -1,18 +1,13 @@
 using System;
 using System.ComponentModel;
-using System.Data;
 using System.Data.SQLite;
 using System.Drawing;
-using System.IO.MemoryMappedFiles;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
-using System.IO.Ports;
-using System.Runtime.CompilerServices;
 
 namespace BIV
 {
@@ -43,8 +38,6 @@ namespace BIV
         public string[] point_press = new string[1];
         private string cur_date_start = "";
         private string cur_date_stop = "";
-        private string cur_time_start = "";
-        private string cur_time_stop = "";
         /// <summary>
         /// 0 all sensors, 1 temperature, 2 pressure, 3 level, in the order of the SelectComboBox
         /// items.
@@ -52,11 +45,9 @@ namespace BIV
         private byte flag_sel_device = 0;
         public  string dbFileName = "BIV3";
 
-        private short tmp = 0;
         private string status = "";
         private string status_svazi = "";
 
-        private short[] massiv_1 = new short[44];
         /// <summary>
         /// 1 between choosing the stop item and the next change of the picker, which then enables
         /// the report button once.
@@ -238,7 +229,7 @@ namespace BIV
                                      // read first. An empty period leaves adres1 empty and skips the
                                      // whole temperature part, including the clearing of the grid
                                      // below.
-                                     adres1 = Convert.ToString(reader1.GetString(2));
+                                     adres1 = reader1.GetString(2);
                                 }
                             }
                         }
@@ -579,7 +570,7 @@ namespace BIV
                                             // max_lim for the hidden Min and Max cells.
                                             this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { m.ToString(), reader1.GetString(2), "Датчик температуры",
                                                         strArr[0], reader1.GetString(50), (i +1).ToString(),
-                                                        reader1.GetString(17 + i).ToString() + " C", status, status_svazi, Status_sens,
+                                                        reader1.GetString(17 + i) + " C", status, status_svazi, Status_sens,
                                                         reader1.GetString(1), min_lim, max_lim});
                                         }
                                     }
@@ -600,7 +591,7 @@ namespace BIV
                             {
                                 while (reader1.Read())
                                 {
-                                    adres1 = Convert.ToString(reader1.GetString(2));
+                                    adres1 = reader1.GetString(2);
                                 }
                             }
                         }
@@ -677,7 +668,7 @@ namespace BIV
                                         // the time from column 16.
                                         string[] strArr = reader1.GetString(15).Split(' ');
                                         this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { k.ToString(), reader1.GetString(2), "Датчик давления", strArr[0],
-                                                        reader1.GetString(16), 1.ToString(), reader1.GetString(14).ToString() + " кПа", status, status_svazi, Status_sens,
+                                                        reader1.GetString(16), "1", reader1.GetString(14) + " кПа", status, status_svazi, Status_sens,
                                                         reader1.GetString(1), min_lim, max_lim});
                                     }
                                 }
@@ -697,7 +688,7 @@ namespace BIV
                         {
                             while (reader1.Read())
                             {
-                                adres1 = Convert.ToString(reader1.GetString(2));
+                                adres1 = reader1.GetString(2);
                             }
                         }
                     }
@@ -808,7 +799,7 @@ namespace BIV
                                             // metres.
                                             string[] strArr = reader1.GetString(33).Split(' ');
                                             this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { k.ToString(), reader1.GetString(2), "Датчик уровня",
-                                                                strArr[0], reader1.GetString(34), (ir +1).ToString(),  reader1.GetString(15 + ir).ToString() + " м", status,
+                                                                strArr[0], reader1.GetString(34), (ir +1).ToString(),  reader1.GetString(15 + ir) + " м", status,
                                                                 status_svazi, Status_sens, reader1.GetString(1), min_lim, max_lim});
                                         }
                                     }
@@ -834,7 +825,7 @@ namespace BIV
                         {
                             while (reader1.Read())
                             {
-                                addr = Convert.ToString(reader1.GetString(2));
+                                addr = reader1.GetString(2);
                             }
                         }
                     }
@@ -1136,7 +1127,7 @@ namespace BIV
                                     string[] strArr = reader1.GetString(49).Split(' ');
                                     this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { m.ToString(), reader1.GetString(2), "Датчик температуры",
                                                     strArr[0], reader1.GetString(50), (i +1) .ToString(),
-                                                    reader1.GetString(17 + i).ToString() + " С", status, status_svazi, Status_sens,
+                                                    reader1.GetString(17 + i) + " С", status, status_svazi, Status_sens,
                                                     reader1.GetString(1), min_lim, max_lim});
                                 }
                             }
@@ -1158,7 +1149,7 @@ namespace BIV
                         {
                             while (reader1.Read())
                             {
-                                adres1 = Convert.ToString(reader1.GetString(2));
+                                adres1 = reader1.GetString(2);
                             }
                         }
                     }
@@ -1234,8 +1225,8 @@ namespace BIV
                                     }
                                     string[] strArr = reader1.GetString(15).Split(' ');
                                     this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { m.ToString(), reader1.GetString(2), "Датчик давления",
-                                                            strArr[0], reader1.GetString(16), 1.ToString(),
-                                                            reader1.GetString(14).ToString() + " кПа", status, status_svazi, Status_sens, reader1.GetString(1),
+                                                            strArr[0], reader1.GetString(16), "1",
+                                                            reader1.GetString(14) + " кПа", status, status_svazi, Status_sens, reader1.GetString(1),
                                                             min_lim, max_lim});
                                 }
                             }
@@ -1256,7 +1247,7 @@ namespace BIV
                         {
                             while (reader1.Read())
                             {
-                                adres1 = Convert.ToString(reader1.GetString(2));
+                                adres1 = reader1.GetString(2);
                             }
                         }
                     }
@@ -1367,7 +1358,7 @@ namespace BIV
                                         string[] strArr = reader1.GetString(33).Split(' ');
                                         this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { m.ToString(), reader1.GetString(2), "Датчик уровня",
                                                                 strArr[0], reader1.GetString(34), (ir +1).ToString(),
-                                                                reader1.GetString(15 + ir).ToString() + " м", status, status_svazi, Status_sens, reader1.GetString(1),
+                                                                reader1.GetString(15 + ir) + " м", status, status_svazi, Status_sens, reader1.GetString(1),
                                                                 min_lim, max_lim});
                                     }
                                 }
@@ -1637,7 +1628,6 @@ namespace BIV
                                     {
                                         Number = "";
                                     }
-                                    tmp = shtTxData_Port1[0];
                                     if (shtTxData_Port1[0] != 0)
                                     {
                                         // m counts pressure points over all devices. The Point
@@ -1689,7 +1679,7 @@ namespace BIV
                                         // culture's long time format.
                                         string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                        string date_hour = System.DateTime.Now.ToLongTimeString(); ;
+                                        string date_hour = System.DateTime.Now.ToLongTimeString();
                                         string valS = n.ToString();
 
                                         string status_svaz = "";
@@ -1751,7 +1741,6 @@ namespace BIV
                                 {
                                     Number = "";
                                 }
-                                tmp = shtTxData_Port1[0];
                                 // id 17, 19 and 21 are the first words of three value pairs. The
                                 // last pair is words 21 and 22, inside the 41 words requested for
                                 // level.
@@ -1820,7 +1809,7 @@ namespace BIV
 
                                             string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                            string date_hour = System.DateTime.Now.ToLongTimeString(); ;
+                                            string date_hour = System.DateTime.Now.ToLongTimeString();
                                             string valS = n.ToString();
 
                                             string status_svaz = "";
@@ -1928,7 +1917,6 @@ namespace BIV
                                 {
                                     Number = "";
                                 }
-                                tmp = shtTxData_Port1[0];
                                 int f = 0;
                                 // id 20, 22 ... 82 gives 32 points. Point 1 is the word pair
                                 // 20-21, and the last pair is words 82 and 83, the final word of
@@ -2001,7 +1989,7 @@ namespace BIV
 
                                         string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                        string date_hour = System.DateTime.Now.ToLongTimeString(); ;
+                                        string date_hour = System.DateTime.Now.ToLongTimeString();
                                         string valS = n.ToString();
 
                                         string status_svaz = "";
@@ -2348,7 +2336,6 @@ namespace BIV
                                 {
                                     Number = "";
                                 }
-                                tmp = shtTxData_Port1[0];
                                 // Number is cleared after the row. A pressure device yields only
                                 // one row, so every pressure row still carries its own number.
                                 if (shtTxData_Port1[0] != 0)
@@ -2418,7 +2405,7 @@ namespace BIV
                                     
                                     string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                    string date_hour = System.DateTime.Now.ToLongTimeString(); ;
+                                    string date_hour = System.DateTime.Now.ToLongTimeString();
                                     string valS = n.ToString();
                                     string status_svaz = "";
                                     if ((shtTxData_Port1[3] & 3) < 2)
@@ -2529,7 +2516,6 @@ namespace BIV
                             {
                                 Number = "";
                             }
-                            tmp = shtTxData_Port1[0];
                             // This gives three value pairs per level reply: words 17-18, 19-20 and
                             // 21-22, one grid row each. j keeps counting across devices, so the
                             // Point column is a running number, not a positioner index.
@@ -2616,7 +2602,7 @@ namespace BIV
 
                                     string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                    string date_hour = System.DateTime.Now.ToLongTimeString(); ;
+                                    string date_hour = System.DateTime.Now.ToLongTimeString();
                                     string valS = n.ToString();
                                     m = "";
                                     int num_pos = 0;
@@ -2840,7 +2826,7 @@ namespace BIV
                                     Console.WriteLine("Porog = " + shtTxData_Port1[13]);
                                     string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                    string date_hour = System.DateTime.Now.ToLongTimeString(); ;
+                                    string date_hour = System.DateTime.Now.ToLongTimeString();
                                     string valS = n.ToString();
 
                                     string status_svaz = "";
@@ -3294,7 +3280,6 @@ namespace BIV
                 // This form is what period_command binds. With year first and zero-padded fields,
                 // text order is time order.
                 cur_date_start = dateTimePicker1.Value.ToString("yyyy-MM-dd HH:mm:ss"); 
-                cur_time_start = dateTimePicker1.Value.ToString("HH:MM:ss");
             }
             if (flag_start == 0 && flag_stop == 1)
             {
@@ -3302,7 +3287,6 @@ namespace BIV
                 EndDateTime.Visible = true;
                 EndDateTime.Text = dateTimePicker1.Value.ToString("dd.MM.yyyy   Время: HH.mm.ss");
                 cur_date_stop = dateTimePicker1.Value.ToString("yyyy-MM-dd HH:mm:ss");
-                cur_time_stop = dateTimePicker1.Value.ToString("HH:MM:ss");
                 if (period_stop == 1)
                 {
                     but_reports.Enabled = true;
@@ -3319,7 +3303,6 @@ namespace BIV
                 StartDateTime.Visible = true;
                 // A key press stores the same date and time form as a value change.
                 cur_date_start = dateTimePicker1.Value.ToString("yyyy-MM-dd HH:mm:ss");
-                cur_time_start = dateTimePicker1.Value.ToString("HH:MM:ss");
                 StartDateTime.Text = dateTimePicker1.Value.ToString("dd.MM.yyyy   Время: HH.mm.ss");
             }
             if (flag_start == 0 && flag_stop == 1)
@@ -3327,7 +3310,6 @@ namespace BIV
                 LabEndDate.Visible = true;
                 EndDateTime.Visible = true;
                 cur_date_stop = dateTimePicker1.Value.ToString("yyyy-MM-dd HH:mm:ss");
-                cur_time_stop = dateTimePicker1.Value.ToString("HH:MM:ss");
                 EndDateTime.Text = dateTimePicker1.Value.ToString("dd.MM.yyyy   Время: HH.mm.ss");
             }
             if (ct_push == 2)
@@ -3549,7 +3531,6 @@ namespace BIV
 
                // Thin borders go around every data cell, from row 5 to the last data row.
                Microsoft.Office.Interop.Excel.Range m_rang1 = m_sheet.Range[m_sheet.Cells[5, 2], m_sheet.Cells[j +  i1 -1, 12]];
-                Borders borders1 = m_rang1.Borders;
                 m_rang1.Borders.Weight = XlBorderWeight.xlThin;
 
 

@@ -2,10 +2,6 @@ using System;
 using System.Data.SQLite;
 using System.IO;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
-using System.Data.SqlClient;
-using System.Data.Common;
-using System.Data.OleDb;
 
 
 namespace BIV
@@ -85,17 +81,14 @@ namespace BIV
                 /* РЕГИСТРАТОР КЛИМАТА */
                 if (Table_name == 2)
                 {
-                    string current_time = time;
-                    string current_date = date;
-
                     m_sqlCmd.CommandText = "INSERT INTO BIV_3_table_2('number','command_reg','command_prev','plan_sens','cur_time','cur_date','number_no_connect','interval','div_mess','control_amp','min_border','max_border')" 
                         + "values(@id,'" + arr[0].ToString() + "','" + arr[4].ToString() + "', '" + arr[5].ToString() 
                         + "',@cur_time,@cur_date,'" + arr[13].ToString() + "','" + arr[14].ToString() + "','" 
                         + arr[15].ToString() + "','" + arr[16].ToString() + "','" + arr[18].ToString() + "','" 
                         + arr[20].ToString() + "')"; 
                     m_sqlCmd.Parameters.AddWithValue("@id", id ?? "");
-                    m_sqlCmd.Parameters.AddWithValue("@cur_time", current_time ?? "");
-                    m_sqlCmd.Parameters.AddWithValue("@cur_date", current_date ?? "");
+                    m_sqlCmd.Parameters.AddWithValue("@cur_time", time ?? "");
+                    m_sqlCmd.Parameters.AddWithValue("@cur_date", date ?? "");
                     // This insert has no inner catch, so a SQLiteException reaches the outer
                     // handler, which closes the connection and shows a message box.
                     m_sqlCmd.ExecuteNonQuery();
@@ -295,9 +288,7 @@ namespace BIV
                     SQLiteConnection.CreateFile(dbfilename); // Если файл не существует, то создадим файл
                 }
 
-                string cs = dbfilename;
-
-                SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", cs));
+                SQLiteConnection dbConn2 = new SQLiteConnection(String.Format("Data Source={0}; Version=3;", dbfilename));
                 dbConn2.Open();
                 m_sqlCmd.Connection = dbConn2;
 

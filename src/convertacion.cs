@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Text;
 
 namespace BIV
 {
@@ -14,11 +13,10 @@ namespace BIV
         public short[] string_to_arrayint16(string str)
         {
             var array_int16 = new short[2];
-            var array_float_byte = new byte[4];
             // Commas become dots and the text is parsed with the invariant culture, so a comma
             // or a dot is the decimal point under any culture.
             str = str.Replace(",", ".");
-            array_float_byte = BitConverter.GetBytes((float)Convert.ToDouble(str, CultureInfo.InvariantCulture));
+            var array_float_byte = BitConverter.GetBytes((float)Convert.ToDouble(str, CultureInfo.InvariantCulture));
             // Register 0 holds the low two bytes, register 1 the high two, each in BitConverter's
             // byte order.
             array_int16[0] = (short)((array_float_byte[1] << 8) | array_float_byte[0]);
@@ -43,10 +41,8 @@ namespace BIV
 
         public byte[] string_to_arrayByte(string str)
         {
-            var array_float_byte = new byte[4];
             str = str.Replace(",", ".");
-            array_float_byte = BitConverter.GetBytes((float)Convert.ToDouble(str, CultureInfo.InvariantCulture));
-            return array_float_byte;
+            return BitConverter.GetBytes((float)Convert.ToDouble(str, CultureInfo.InvariantCulture));
         }
 
     }

@@ -679,7 +679,7 @@ namespace BIV
                                 // The short read serves only to get the type code in mas_tmp[1];
                                 // the length of the next read depends on it.
                                 mas_tmp = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, 2); //
-                                System.Threading.Thread.Sleep(100);                                                             //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                                Thread.Sleep(time_04);                                                             //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                             }
                             catch (ModbusException ex)
                             {
@@ -699,7 +699,7 @@ namespace BIV
                                 try
                                 {
                                     mas_tmp = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, 41);
-                                    System.Threading.Thread.Sleep(100);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                                    Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                                 }
                                 catch(ModbusException ex)
                                 {
@@ -733,7 +733,7 @@ namespace BIV
                                 try
                                 {
                                     mas_tmp = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, 84);
-                                    System.Threading.Thread.Sleep(100);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                                    Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                                 }
                                 catch (ModbusException ex)
                                 {
@@ -762,7 +762,7 @@ namespace BIV
                                 try
                                 {
                                     mas_tmp = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, 18);
-                                    System.Threading.Thread.Sleep(100);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                                    Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                                 }
                                 catch (ModbusException ex)
                                 {
@@ -786,7 +786,7 @@ namespace BIV
 
                             {
                                 massiv_biv2 = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, ttmp);
-                                System.Threading.Thread.Sleep(100);
+                                Thread.Sleep(time_04);
                             }
                             catch (ModbusException ex)
                             {
@@ -849,7 +849,7 @@ namespace BIV
                         }
                         try
                         {
-                            System.Threading.Thread.Sleep(100);
+                            Thread.Sleep(time_04);
                             // Progress is reported after every slot, empty or not, so the bar
                             // always reaches 30 on the last slot and triggers sql_wr.
                             this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { i });

@@ -196,7 +196,7 @@ namespace BIV
             read_tabl4 = new ModBus_ReadAO_03();
             limits.Clear();
             int all = 16;
-            short[] txt_exa4 = new short[16];
+            short[] txt_exa4 = new short[all];
             Byte min_lim = 0;
             Byte max_lim = 0;
             short[] array = new short[2];
@@ -292,7 +292,7 @@ namespace BIV
                                         // tests column 15 & 2, and i = 5 tests column 14 & 32.
                                         // Only zero versus non-zero counts, so c holds the masked
                                         // value (for example 32), not 0 or 1.
-                                        for (int i = 0; i < 32; i++)
+                                        for (int i = 0; i < number_point_temper; i++)
                                         {
                                             if (i == 0)
                                             {
@@ -723,7 +723,7 @@ namespace BIV
                                         // rows, one per positioner, with values in columns 15, 16
                                         // and 17. In the combined report all three rows carry the
                                         // same k.
-                                        for (int ir = 0; ir < 3; ir++)
+                                        for (int ir = 0; ir < number_point_shift; ir++)
                                         {
                                             // Column 14 packs a two-bit status per positioner:
                                             // bits 0-1 for the first, 2-3 for the second, 4-5 for
@@ -873,7 +873,7 @@ namespace BIV
                                 status_all(f1, f5, f6);
                                 string Status_sens = "";
                                 int c = 0;
-                                for (int i = 0; i < 32; i++)
+                                for (int i = 0; i < number_point_temper; i++)
                                 {
                                     if (i == 0)
                                     {
@@ -1290,7 +1290,7 @@ namespace BIV
                                     short f6 = Convert.ToInt16((reader1.GetString(6)));
                                     status_all(f1, f5, f6);
                                     string Status_sens = "";
-                                    for (int ir = 0; ir < 3; ir++)
+                                    for (int ir = 0; ir < number_point_shift; ir++)
                                     {
                                         // This uses the same two-bit packing as the combined
                                         // report: masks 3, 12 and 48 with shifts 0, 2 and 4.
@@ -1526,7 +1526,7 @@ namespace BIV
         {
             read_tabl4 = new ModBus_ReadAO_03();
             int all = 16;
-            short[] txt_exa4 = new short[16];
+            short[] txt_exa4 = new short[all];
             Byte min_lim = 0;
             Byte max_lim = 0;
             short[] array = new short[2];
@@ -1744,7 +1744,7 @@ namespace BIV
                                 // id 17, 19 and 21 are the first words of three value pairs. The
                                 // last pair is words 21 and 22, inside the 41 words requested for
                                 // level.
-                                for (int id = 17; id < 22; id = id + 2)
+                                for (int id = start_point_shift; id <= end_point_shift; id = id + 2)
                                  {
                                     if (shtTxData_Port1[0] != 0)
                                     {
@@ -1921,7 +1921,7 @@ namespace BIV
                                 // id 20, 22 ... 82 gives 32 points. Point 1 is the word pair
                                 // 20-21, and the last pair is words 82 and 83, the final word of
                                 // an 84-word reply.
-                                for (int id = 20; id < 83; id = id + 2)
+                                for (int id = start_point_temper; id <= end_point_temper; id = id + 2)
                                 {
                                     if (shtTxData_Port1[0] != 0)
                                     {
@@ -2273,7 +2273,7 @@ namespace BIV
             string m = "";
             read_tabl4 = new ModBus_ReadAO_03();
             int all = 16;
-            short[] txt_exa4 = new short[16];
+            short[] txt_exa4 = new short[all];
             Byte min_lim = 0;
             Byte max_lim = 0;
             max1 = 0;
@@ -2456,7 +2456,7 @@ namespace BIV
             string m = "";
             read_tabl4 = new ModBus_ReadAO_03();
             int all = 16;
-            short[] txt_exa4 = new short[16];
+            short[] txt_exa4 = new short[all];
             Byte min_lim = 0;
             Byte max_lim = 0;
             max1 = 0;
@@ -2519,7 +2519,7 @@ namespace BIV
                             // This gives three value pairs per level reply: words 17-18, 19-20 and
                             // 21-22, one grid row each. j keeps counting across devices, so the
                             // Point column is a running number, not a positioner index.
-                            for (int id = 17; id < 22; id = id + 2)
+                            for (int id = start_point_shift; id <= end_point_shift; id = id + 2)
                             {
                                 if (shtTxData_Port1[0] != 0)
                                 {
@@ -2682,7 +2682,7 @@ namespace BIV
             byte max_lim = 0;
             ModBus_ReadAO_03 read_tabl4 = new ModBus_ReadAO_03();
             int all = 16;
-            short[] txt_exa4 = new short[16];
+            short[] txt_exa4 = new short[all];
             max1 = 0;
             this.Invoke(new System.Threading.ThreadStart(() => progressBar.Maximum = 30));
             if (flag_type_period == 0)
@@ -2744,7 +2744,7 @@ namespace BIV
                             f = shtTxData_Port1[0];
                             // id 20 to 82 in steps of 2 walks the 32 value pairs. The pair id, id
                             // + 1 never goes past word 83, the last of the 84 words requested.
-                            for (int id = 20; id < 83; id = id + 2)
+                            for (int id = start_point_temper; id <= end_point_temper; id = id + 2)
                             {
                                 // f is cleared at the start of each point. The bit test below then
                                 // decides alone, and the status of one point never carries into

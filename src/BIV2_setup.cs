@@ -33,8 +33,8 @@ namespace BIV
             id_str = ID;
             box_row.Text = row;
             box_address.Text = ID;
-            short[] sd = new ModBus_read_byte_04().commmand_read_byte(Convert.ToInt16(ID), Program.f1.Text_port.Text, number);
-            short[] tab = new ModBus_ReadAO_03().commmand_read_AO(ID, 16, Program.f1.Text_port.Text);
+            short[] sd = new ModBus_read_byte_04().command_read_byte(Convert.ToInt16(ID), Program.f1.Text_port.Text, number);
+            short[] tab = new ModBus_ReadAO_03().command_read_AO(ID, 16, Program.f1.Text_port.Text);
 
             box_ver.Text = sd[2].ToString();
             if ((sd[3] & 3) < 2)

@@ -61,7 +61,7 @@ namespace BIV
             box_time_pk.Text = DateTime.Now.ToLongTimeString();
 
             //чтение конфигурации БИВ3
-            sd = MB.commmand_read(ID);
+            sd = MB.command_read(ID);
 
             // Custom format splits the digits from the right, so 1203 becomes "1-2-03" and is
             // shown as "1.2.03".
@@ -84,7 +84,7 @@ namespace BIV
             txt_propusk.Text = sd[4].ToString();
 
             //чтение дополнительной конфигурации БИВ3
-            tab2 = read_tab2.commmand_read_AO(id_str, 44, Program.f1.Text_port.Text);
+            tab2 = read_tab2.command_read_AO(id_str, 44, Program.f1.Text_port.Text);
             //чтение информации о кол-ве датчиков
             if (tab2[5] >= 7)
                 numericUpDown1.Value = tab2[5];
@@ -104,7 +104,7 @@ namespace BIV
             // the write.
             sd[5] = Convert.ToInt16(numericUpDown1.Value);//кол-во датчиков
             ModBus_write_10 wt = new ModBus_write_10();
-            wt.commmand_write_multi(id_str, sd, 5);
+            wt.command_write_multi(id_str, sd, 5);
             timer1.Start();
 
             //Вывод окна времени и даты
@@ -310,7 +310,7 @@ namespace BIV
             box_time_pk.Text = DateTime.Now.ToLongTimeString();//фиксация времени ПК
 
             //чтение основных конфигурационных адресов
-            sd = MB.commmand_read(ID_timer);
+            sd = MB.command_read(ID_timer);
             // Runs on the UI thread, so every tick freezes the window for at least 100 ms plus the
             // read itself.
             System.Threading.Thread.Sleep(100);
@@ -336,7 +336,7 @@ namespace BIV
             {
                 // Read on the first two ticks after opening, saving or Exit. A sensor count chosen
                 // but not yet saved can be overwritten then.
-                tab2 = read_tab2.commmand_read_AO(id_str, 44, Program.f1.Text_port.Text);
+                tab2 = read_tab2.command_read_AO(id_str, 44, Program.f1.Text_port.Text);
                 if (tab2[5] >= 7)
                     numericUpDown1.Value = tab2[5];
             }           
@@ -401,7 +401,7 @@ namespace BIV
             System.Threading.Thread.Sleep(200);
             sd[5] = Convert.ToInt16(numericUpDown1.Value);//кол-во датчиков
             ModBus_write_10 wt = new ModBus_write_10();
-            wt.commmand_write_multi(id_str, sd, 5);
+            wt.command_write_multi(id_str, sd, 5);
             System.Threading.Thread.Sleep(500);
             timer1.Start();
         }

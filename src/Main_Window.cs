@@ -41,11 +41,11 @@ namespace BIV
         public double[] point_press_lim_max = new double[248];//  Мксимум точик давления
 
         public short[] massiv_biv2 = new short[100]; //обший масиив
-        short[] massiv_1 = new short[44]; //масиив биви32
-        short[] massiv_1_1 = new short[44]; //масиив биви32
-        private BIV2_setup_press newForm_setup_1;
-        private BIV2_setup_temper newForm_setup_2;
-        private BIV2_setup_shift newForm_setup_3;
+        short[] massiv_biv3 = new short[44]; //масиив биви32
+        short[] massiv_biv3_copy = new short[44]; //масиив биви32
+        private BIV2_setup_press newForm_press;
+        private BIV2_setup_temper newForm_temper;
+        private BIV2_setup_shift newForm_shift;
         private Reports newForm_reports;
         private BIV3_nastr newForm_setup;   
         private Message_find new_message_find;
@@ -84,9 +84,9 @@ namespace BIV
         public int result;
         public int find_var;   //признак числа непустых массивов базы ModBus адресов All_ModBus_dev
         public int cnt_tmp;
-        public int cnt;//признак числа портов
-        public int N;//признак числа непустых портов
-        public int x;//признак числа проверки совпадения заданного числа непустых адресов MODBus и 248
+        public int open_ports;//признак числа портов
+        public int closed_ports;//признак числа непустых портов
+        public int scan_step;//признак числа проверки совпадения заданного числа непустых адресов MODBus и 248
         public int number;
         /// <summary>
         /// The scan loop covers addresses 1..245 (j &lt; max_address).
@@ -109,10 +109,10 @@ namespace BIV
         public short[] adr_massiv = new short[32];  //масиив 31-го найденного адреса датчика
         public string[] portname = new string[1024];  //масиив для записи в базу имени порта
         public int[] id = new int[1024];              //масиив для записи в базу адреса устройства
-        string current_date = "";                     //текущая дата для таблицы OUTPUT_देата
-        string current_time = "";                     //текущее время для таблицы OUTPUT_देата
-        string current_date_biv3 = "";               //текущая дата из БИВ3 для таблицы OUTPUT_देата
-        string current_time_biv3 = "";               //текущее время из БИВ3 для таблицы OUTPUT_देата
+        string current_date = "";                     //текущая дата для таблицы OUTPUT_DATA
+        string current_time = "";                     //текущее время для таблицы OUTPUT_DATA
+        string current_date_biv3 = "";               //текущая дата из БИВ3 для таблицы OUTPUT_DATA
+        string current_time_biv3 = "";               //текущее время из БИВ3 для таблицы OUTPUT_DATA
 
         public Main_Window()
         {
@@ -247,12 +247,12 @@ namespace BIV
                     Program.f1.timer_mobus.Enabled = false;
                     Program.f1.timer_mobus.Dispose();
                     Program.f1.t.Join();
-                    newForm_setup_1 = new BIV2_setup_press();
-                    newForm_setup_1.biv2_start(Table.Rows[e.RowIndex].Cells[1].Value.ToString(), Table.Rows[e.RowIndex].Cells[0].Value.ToString());
+                    newForm_press = new BIV2_setup_press();
+                    newForm_press.biv2_start(Table.Rows[e.RowIndex].Cells[1].Value.ToString(), Table.Rows[e.RowIndex].Cells[0].Value.ToString());
                     x_loc = this.Location.X;
                     y_loc = this.Location.Y;
                     this.Hide();
-                    newForm_setup_1.Show();
+                    newForm_press.Show();
                 }
 
                 if (Table.Rows[e.RowIndex].Cells[2].Value.ToString() == "Датчик температуры")
@@ -262,12 +262,12 @@ namespace BIV
                     Program.f1.timer_mobus.Enabled = false;
                     Program.f1.timer_mobus.Dispose();
                     Program.f1.t.Join();
-                    newForm_setup_2 = new BIV2_setup_temper();
-                    newForm_setup_2.biv2_start(Table.Rows[e.RowIndex].Cells[1].Value.ToString(), Table.Rows[e.RowIndex].Cells[0].Value.ToString());
+                    newForm_temper = new BIV2_setup_temper();
+                    newForm_temper.biv2_start(Table.Rows[e.RowIndex].Cells[1].Value.ToString(), Table.Rows[e.RowIndex].Cells[0].Value.ToString());
                     x_loc = this.Location.X;
                     y_loc = this.Location.Y;
                     this.Hide();
-                    newForm_setup_2.Show();
+                    newForm_temper.Show();
                 }
 
                 if (Table.Rows[e.RowIndex].Cells[2].Value.ToString() == "Датчик уровня")
@@ -277,12 +277,12 @@ namespace BIV
                     Program.f1.timer_mobus.Enabled = false;
                     Program.f1.timer_mobus.Dispose();
                     Program.f1.t.Join();
-                    newForm_setup_3 = new BIV2_setup_shift();
-                    newForm_setup_3.biv2_start(Table.Rows[e.RowIndex].Cells[1].Value.ToString(), Table.Rows[e.RowIndex].Cells[0].Value.ToString());
+                    newForm_shift = new BIV2_setup_shift();
+                    newForm_shift.biv2_start(Table.Rows[e.RowIndex].Cells[1].Value.ToString(), Table.Rows[e.RowIndex].Cells[0].Value.ToString());
                     x_loc = this.Location.X;
                     y_loc = this.Location.Y;
                     this.Hide();
-                    newForm_setup_3.Show();
+                    newForm_shift.Show();
                 }
             }
         }
@@ -294,7 +294,7 @@ namespace BIV
         private void port_select_SelectedIndexChanged(object sender, EventArgs e)   // При выборе  Port - вывод перечня найденных ModBus адресов  в  ext_box
         {
             int rowCount;
-            string tmp1;
+            string last_port;
             rowCount = Table.Rows.Count;
             if (rowCount != 0)
             {
@@ -310,17 +310,17 @@ namespace BIV
             PortName = port_select.Text;
             Text_port.Text = port_select.Text;
 
-            tmp1 = "";
+            last_port = "";
             for (int i = 0; i < Program.f1.portname.Length; i++)
             {
                 if (Program.f1.portname[i] != "")
                 {
-                    // tmp1 skips repeats of the same port name, so the inner scan runs once per
-                    // run of identical names.
-                    if (tmp1 != Program.f1.portname[i])
+                    // last_port skips repeats of the same port name, so the inner scan runs once
+                    // per run of identical names.
+                    if (last_port != Program.f1.portname[i])
                     {
-                        tmp1 = Program.f1.portname[i];
-                        if (tmp1 != null)
+                        last_port = Program.f1.portname[i];
+                        if (last_port != null)
                         {
                             try
                             {
@@ -354,38 +354,38 @@ namespace BIV
         public void Find_COM()  // Функция по поиску в диапазоне 00-247 ModBUS адресов во всех COM  портах
         {
             tool_search.Enabled = false;
-            SerialPort k = new SerialPort();
+            SerialPort port = new SerialPort();
             stop_search = new Stop_search();
             ports = SerialPort.GetPortNames();  // Определяем все доступные COM-порты
             try
             {
                 for (int i = 0; i < ports.Length; i++)
                 {
-                    k.PortName = ports[i];
+                    port.PortName = ports[i];
                     try
                     {
-                        // A port that cannot be opened, whether missing or in use, adds to N. That
-                        // lowers cnt and the progress maximum.
-                        k.Open();
+                        // A port that cannot be opened, whether missing or in use, adds to
+                        // closed_ports. That lowers open_ports and the progress maximum.
+                        port.Open();
                         Thread.Sleep(100);
-                        k.Close();
+                        port.Close();
                     }
                     catch
                     {
-                        N += 1;
+                        closed_ports += 1;
                     }
                 }
-                k.Close();
-                cnt = ports.Length - N; // Подсчет действительного числа доступных портов
-                // Each port that opened gets 32 slots: with 3 ports and 1 unopenable, cnt = 2 and
-                // both arrays hold 64 entries. Array.Resize keeps existing entries up to the new
+                port.Close();
+                open_ports = ports.Length - closed_ports; // Подсчет действительного числа доступных портов
+                // Each port that opened gets 32 slots: with 3 ports and 1 unopenable, open_ports is
+                // 2 and both arrays hold 64 entries. Array.Resize keeps existing entries up to the new
                 // length.
-                Array.Resize(ref portname, cnt * 32);
-                Array.Resize(ref id, cnt * 32);
+                Array.Resize(ref portname, open_ports * 32);
+                Array.Resize(ref id, open_ports * 32);
 
                 // 246 steps per open port. cmd_progressbar compares against the same product to
                 // detect the end of the scan.
-                progressBar1.Maximum = max_address * (ports.Length - N);
+                progressBar1.Maximum = max_address * (ports.Length - closed_ports);
                 // IsBackground lets the process exit while the scan thread is still running.
                 t = new Thread(new ThreadStart(Modbus));
                 t.IsBackground = true;
@@ -393,16 +393,16 @@ namespace BIV
             }
             catch
             {
-                k.Close();
+                port.Close();
             }
-            k.Close();
+            port.Close();
         }
 
         public void Modbus() // Основаня функция проверки в ModBUS портах наличия устройств по  указанному адресу
         {
             try
             {
-                x = 0;
+                scan_step = 0;
                 // Emptied once for the whole search, before any port's scan records a device.
                 SQLITE basa = new SQLITE();
                 if (type_search == 0)
@@ -417,7 +417,7 @@ namespace BIV
                 }
 
                 // Every listed port gets its own client and task, so the ports are scanned in
-                // parallel. x and number are shared between these tasks.
+                // parallel. scan_step and number are shared between these tasks.
                 for (int i_port_number = 0; i_port_number < ports.Length; i_port_number++)
                 {
                     var port_name = ports[i_port_number];
@@ -489,8 +489,8 @@ namespace BIV
                 else
                 {
                     unitIdentifier = j;
-                    x += 1;
-                    cmd_progressbar(x);
+                    scan_step += 1;
+                    cmd_progressbar(scan_step);
                     try
                     {
                         if (type_search == 0)
@@ -594,7 +594,7 @@ namespace BIV
                 }               	
 		       ));
 
-                convertacion replace = new convertacion();
+                convertacion conv = new convertacion();
 
                 // The timer stays stopped for the length of the cycle and Start_time restarts it
                 // at the end, so the next cycle begins about 1 s after this one finishes instead
@@ -602,7 +602,7 @@ namespace BIV
                 timer_mobus.Stop();
                 var time_04 = TimeSpan.FromMilliseconds(100);   //задержка в цикле
 
-                int ttmp = 0;
+                int number_reg = 0;
                 ModBus_read_04 rd_04 = new ModBus_read_04();
                 ModBus_read_byte_04 rd_byte_04 = new ModBus_read_byte_04();
 
@@ -616,7 +616,7 @@ namespace BIV
                         // text_address directly while the worker waits.
                         this.Invoke(new ThreadStart(() =>
                         {
-                            massiv_1 = rd_04.commmand_read(text_address.Text);
+                            massiv_biv3 = rd_04.command_read(text_address.Text);
                         }
                         ));                                                             //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                     }
@@ -626,13 +626,13 @@ namespace BIV
                     }
 
                     // Сравниваем текущий массив BIVx3 со старым для определения обнвлений
-                    isEqual = massiv_1.SequenceEqual(massiv_1_1);
+                    isEqual = massiv_biv3.SequenceEqual(massiv_biv3_copy);
 
                     // isEqual was computed before this snapshot is refreshed, so it tells sql_wr
                     // whether the hub array changed since the previous poll.
                     for (int i = 0; i < 44; i++)
                     {
-                        massiv_1_1[i] = massiv_1[i];
+                        massiv_biv3_copy[i] = massiv_biv3[i];
                     }                    
                 }
 
@@ -644,14 +644,14 @@ namespace BIV
                     }
                     // Hub registers 12..42 hold the Modbus addresses of up to 31 sensors. A 0
                     // marks an empty slot, and the polling and table loops skip it.
-                    adr_massiv[i] = massiv_1[i + 12];           //2.	Определения наличия активных ModBUS датчиков BIV2x (сохранблеиме в массив)   
+                    adr_massiv[i] = massiv_biv3[i + 12];           //2.	Определения наличия активных ModBUS датчиков BIV2x (сохранблеиме в массив)   
                 }
                 //Получения и обработка даты и времени
-                current_date_biv3 = "20" + massiv_1[11].ToString("D2") + "-" + massiv_1[10].ToString("D2") + "-" + massiv_1[9].ToString("D2");
+                current_date_biv3 = "20" + massiv_biv3[11].ToString("D2") + "-" + massiv_biv3[10].ToString("D2") + "-" + massiv_biv3[9].ToString("D2");
                 // The date above takes a two-digit year, the month and the day from registers 11,
                 // 10 and 9, each padded by "D2" and prefixed with "20". The time takes hh:mm:ss
                 // from registers 6, 7 and 8.
-                current_time_biv3 = massiv_1[6].ToString("D2") + ":" + massiv_1[7].ToString("D2") + ":" + massiv_1[8].ToString("D2");
+                current_time_biv3 = massiv_biv3[6].ToString("D2") + ":" + massiv_biv3[7].ToString("D2") + ":" + massiv_biv3[8].ToString("D2");
 
                 current_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 current_time = DateTime.Now.ToString("HH:mm:ss");
@@ -678,7 +678,7 @@ namespace BIV
                             {//Данные массива 14 из массива Input Register (0х04)
                                 // The short read serves only to get the type code in mas_tmp[1];
                                 // the length of the next read depends on it.
-                                mas_tmp = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, 2); //
+                                mas_tmp = rd_byte_04.command_read_byte(adr_massiv[i], PortName, 2); //
                                 Thread.Sleep(time_04);                                                             //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                             }
                             catch (ModbusException ex)
@@ -693,12 +693,12 @@ namespace BIV
                             if ((mas_tmp[1] >= 0x10) && (mas_tmp[1] < 0x20))                              // Данные для уровня
                             {
                                 // The type code is in mas_tmp[1]: 0x10..0x1F level, 0x20..0x2F
-                                // temperature, 0x30..0x3F pressure. ttmp is the register count for
-                                // the step 5 read, and it also picks which matrix is stored.
-                                ttmp = 41;
+                                // temperature, 0x30..0x3F pressure. number_reg is the register count
+                                // for the step 5 read, and it also picks which matrix is stored.
+                                number_reg = 41;
                                 try
                                 {
-                                    mas_tmp = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, 41);
+                                    mas_tmp = rd_byte_04.command_read_byte(adr_massiv[i], PortName, 41);
                                     Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                                 }
                                 catch(ModbusException ex)
@@ -716,7 +716,7 @@ namespace BIV
                                     short[] bb = new short[2]; bb[0] = mas_tmp[i1];
                                     bb[1] = mas_tmp[i1 + 1];
 
-                                    double df_d = Convert.ToDouble(replace.arrayInt16_to_string(bb));
+                                    double df_d = Convert.ToDouble(conv.arrayInt16_to_string(bb));
                                     df_d = Math.Round(df_d * 1000) / 1000;
                                     // Setpoint texts are keyed by the sensor's Modbus address
                                     // (0..247, hence 248 rows), while the arr_* matrices are keyed
@@ -729,10 +729,10 @@ namespace BIV
                             }
                             else if ((mas_tmp[1] >= 0x20) && (mas_tmp[1] < 0x30))                              // Данные для температуры
                             {
-                                ttmp = 84;
+                                number_reg = 84;
                                 try
                                 {
-                                    mas_tmp = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, 84);
+                                    mas_tmp = rd_byte_04.command_read_byte(adr_massiv[i], PortName, 84);
                                     Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                                 }
                                 catch (ModbusException ex)
@@ -749,7 +749,7 @@ namespace BIV
                                     short[] bb = new short[2]; bb[0] = mas_tmp[i1];
                                     bb[1] = mas_tmp[i1 + 1];
 
-                                    double df_d = Convert.ToDouble(replace.arrayInt16_to_string(bb));
+                                    double df_d = Convert.ToDouble(conv.arrayInt16_to_string(bb));
                                     df_d = Math.Round(df_d * 1000) / 1000;
                                     point_temper[adr_massiv[i], k] = df_d.ToString() + " C";
 
@@ -758,10 +758,10 @@ namespace BIV
                             }
                             else if ((mas_tmp[1] >= 0x30) && (mas_tmp[1] < 0x40))                              // Данные для давления
                             {
-                                ttmp = 16;
+                                number_reg = 16;
                                 try
                                 {
-                                    mas_tmp = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, 18);
+                                    mas_tmp = rd_byte_04.command_read_byte(adr_massiv[i], PortName, 18);
                                     Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                                 }
                                 catch (ModbusException ex)
@@ -776,7 +776,7 @@ namespace BIV
                                 bb[0] = mas_tmp[16];
                                 bb[1] = mas_tmp[17];
 
-                                double df_d = Convert.ToDouble(replace.arrayInt16_to_string(bb));
+                                double df_d = Convert.ToDouble(conv.arrayInt16_to_string(bb));
                                 df_d = Math.Round(df_d * 1000) / 1000;
                                 point_press[adr_massiv[i]] = df_d.ToString() + " кПа";
                             }
@@ -785,7 +785,7 @@ namespace BIV
                             try //5.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
 
                             {
-                                massiv_biv2 = rd_byte_04.commmand_read_byte(adr_massiv[i], PortName, ttmp);
+                                massiv_biv2 = rd_byte_04.command_read_byte(adr_massiv[i], PortName, number_reg);
                                 Thread.Sleep(time_04);
                             }
                             catch (ModbusException ex)
@@ -794,7 +794,7 @@ namespace BIV
                             }
 
                             //Сохранение матрицы PRESS
-                            if (ttmp == 16)
+                            if (number_reg == 16)
                             {
                                 for (int g = 0; g < 18; g++)
                                 {
@@ -802,7 +802,7 @@ namespace BIV
                                 }
                             }
                             //Сохранение матрицы TEMPER
-                            if (ttmp == 84)
+                            if (number_reg == 84)
                             {
                                 for (int g = 0; g < 84; g++)
                                 {
@@ -810,7 +810,7 @@ namespace BIV
                                 }
                             }
                             //Сохранение матрицы SHIFT
-                            if (ttmp == 41)
+                            if (number_reg == 41)
                             {
                                 for (int g = 0; g < 41; g++)
                                 {
@@ -881,7 +881,7 @@ namespace BIV
                             this.BeginInvoke(new MyDelegate_table_1_remove(Remove_table_1), new object[] { i });
                         }
                     }
-                    int cnt2 = 0;
+                    int row_number = 0;
 
                     for (int i = 0; i < 31; i++)
                     {
@@ -891,11 +891,11 @@ namespace BIV
                         }
                         if (adr_massiv[i] != 0)
                         {
-                            cnt2 += 1;
+                            row_number += 1;
                             try
                             {
                                 //Определения режимов работы сттаусов поина для различных  датчиков
-                                string Array_type_11 = "";
+                                string type_text = "";
                                 //массив 1 byte Если 7-й бит =1 то датчик уровня
                                 // Если бит6= 1 то датчик температура  при бит5=0
                                 // Если бит5= 1 &  бит6= 1 т  то давления
@@ -907,54 +907,54 @@ namespace BIV
                                     // the setup form from opening and the data cell from being
                                     // filled. A code outside 0x10..0x3F leaves the type cell
                                     // empty.
-                                    Array_type_11 = "Датчик уровня";
+                                    type_text = "Датчик уровня";
                                     type_sensor = 2;
                                 }
 
                                 else if ((Array_type[i] >= 0x20) && (Array_type[i] < 0x30))
                                 {
-                                    Array_type_11 = "Датчик температуры";
+                                    type_text = "Датчик температуры";
                                     type_sensor = 3;
                                 }
 
                                 else if ((Array_type[i] >= 0x30) && (Array_type[i] < 0x40))
                                 {
-                                    Array_type_11 = "Датчик давления";
+                                    type_text = "Датчик давления";
                                     type_sensor = 1;
                                 }
 
-                                string Array_status_11 = "";
+                                string status_text = "";
                                 // Only the low two bits count: 0 or 1 means no session, 2
                                 // registered, 3 session held. For example 0x0E & 3 = 2 gives
                                 // "Зарегистрирован".
                                 if ((Array_status[i] & 3) < 2)
                                 {
-                                    Array_status_11 = "Сеанс связи не состоялся";
+                                    status_text = "Сеанс связи не состоялся";
                                 }
                                 else if ((Array_status[i] & 3) == 2)
                                 {
-                                    Array_status_11 = "Зарегистрирован";
+                                    status_text = "Зарегистрирован";
                                 }
                                 else if ((Array_status[i] & 3) == 3)
                                 {
-                                    Array_status_11 = "Сеанс состоялся";
+                                    status_text = "Сеанс состоялся";
                                 }
 
-                                string Array_sv_error_11 = Array_sv_error[i].ToString();
+                                string sv_error_text = Array_sv_error[i].ToString();
 
-                                string Array_bat_11 = Array_bat[i].ToString();
+                                string bat_text = Array_bat[i].ToString();
 
 
                                 //2.	Заполнение других столбцов таблци основного окна программы по найденным ModBUS адресам                   
-                                this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] {  cnt2.ToString(),
+                                this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] {  row_number.ToString(),
                                                                                                          adr_massiv[i].ToString(),
-                                                                                                         Array_type_11,
+                                                                                                         type_text,
                                                                                                          Array_hour_mess[i].ToString("D2") + " : " + Array_minute_mess[i].ToString("D2") + " : " + Array_second_mess[i].ToString("D2"),
                                                                                                          "",
-                                                                                                         Array_status_11,
-                                                                                                         cnt2,
-                                                                                                         Array_sv_error_11,
-                                                                                                         Array_bat_11
+                                                                                                         status_text,
+                                                                                                         row_number,
+                                                                                                         sv_error_text,
+                                                                                                         bat_text
                                 });
                             }
                             catch
@@ -1046,7 +1046,7 @@ namespace BIV
             if (type_sens == "Датчик давления")
             {
                 // The row index is number - 1 because rows are appended to an emptied table in
-                // order 1..cnt2, so the row just added sits there.
+                // order 1..row_number, so the row just added sits there.
                 Table.Rows[Convert.ToInt16(number) - 1].Cells[4].Value = point_press[Convert.ToInt16(adres)];
                 Table.Rows[Convert.ToInt16(number) - 1].Cells[4].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             }
@@ -1108,21 +1108,21 @@ namespace BIV
                                 // A Value above Maximum throws ArgumentOutOfRangeException; the
                                 // empty catch keeps the last valid value so an overshoot does not
                                 // stop the rest of the update.
-                                progressBar1.Value = (x + cnt);
+                                progressBar1.Value = (x + open_ports);
                             }
                             catch
                             {
 
                             }
-                            // Completion test. x counts the 245 addresses (1..245) of each scanned
-                            // port and cnt adds one per open port, so with two open ports 2*245 +
-                            // 2 = 492 = 246*2 and the bar is full. Inside this lambda x is the
-                            // parameter, not the field; of the counters only N is reset here, so N
-                            // keeps counting unopenable ports across searches until a scan
-                            // completes.
-                            if (progressBar1.Value == max_address * (ports.Length - N))
+                            // Completion test. x, the scan_step passed in, counts the 245 addresses
+                            // (1..245) of each scanned port and open_ports adds one per open port, so
+                            // with two open ports 2*245 + 2 = 492 = 246*2 and the bar is full. The
+                            // x = 0 below resets only the parameter; of the counters only
+                            // closed_ports is reset here, so closed_ports keeps counting unopenable
+                            // ports across searches until a scan completes.
+                            if (progressBar1.Value == max_address * (ports.Length - closed_ports))
                             {
-                                N = 0;
+                                closed_ports = 0;
                                 x = 0;
                                 progressBar1.Value = 0;
                                 new_message_find = new Message_find();
@@ -1262,17 +1262,17 @@ namespace BIV
             Program.f1.timer_mobus.Enabled = false;
             Program.f1.timer_mobus.Dispose();
             Program.f1.t.Join();
-            SQLITE basa_1 = new SQLITE();
+            SQLITE basa = new SQLITE();
 
             // isEqual still holds the hub-array comparison made in Modbus_1. The per-slot
             // comparisons below overwrite it, so this test must come first.
             if (!isEqual)
             {
-                basa_1.write_massiv(1, massiv_1, current_date, current_time, text_address.Text);
+                basa.write_massiv(1, massiv_biv3, current_date, current_time, text_address.Text);
             }
             //Переписать matrix
-            short[] x1 = new short[84];
-            short[] x_copy = new short[84];
+            short[] press = new short[84];
+            short[] press_copy = new short[84];
             // Buffers are 84 long for every kind. For pressure only the first 18 entries are
             // filled, and the other 66 stay zero when written.
             for (int j = 0; j < 31; j++)
@@ -1280,11 +1280,11 @@ namespace BIV
                 //Выделения одномерного массива из матрицы для сравнения
                 for (int i = 0; i < 18; i++)
                 {
-                    x1[i] = arr_press[j, i];
-                    x_copy[i] = arr_press_copy[j, i];
+                    press[i] = arr_press[j, i];
+                    press_copy[i] = arr_press_copy[j, i];
                 }
                 //Сравнение текущего массива с  предыдуиим
-                isEqual = x1.SequenceEqual(x_copy);
+                isEqual = press.SequenceEqual(press_copy);
 
                 if (!isEqual)
                 {
@@ -1292,7 +1292,7 @@ namespace BIV
                     // that is not written.
                     if (arr_press[j, 0] != 0)
                     {
-                        basa_1.write_massiv(3, x1, current_date, current_time, text_address.Text);
+                        basa.write_massiv(3, press, current_date, current_time, text_address.Text);
                     }
 
                 }
@@ -1308,24 +1308,24 @@ namespace BIV
                 }
             }
             //Переписать matrix
-            short[] x1_1 = new short[84];
-            short[] x_copy_1 = new short[84];
+            short[] temper = new short[84];
+            short[] temper_copy = new short[84];
             for (int j = 0; j < 31; j++)
             {
                 //Выделения одномерного массива из матрицы для сравнения
                 for (int i = 0; i < 84; i++)
                 {
-                    x1_1[i] = arr_temper[j, i];
-                    x_copy_1[i] = arr_temper_copy[j, i];
+                    temper[i] = arr_temper[j, i];
+                    temper_copy[i] = arr_temper_copy[j, i];
                 }
                 //Сравнение текущего массива с  предыдуиим
-                isEqual = x1_1.SequenceEqual(x_copy_1);
+                isEqual = temper.SequenceEqual(temper_copy);
 
                 if (!isEqual)
                 {
                     if (arr_temper[j, 0] != 0)
                     {
-                        basa_1.write_massiv(4, x1_1, current_date, current_time, text_address.Text);
+                        basa.write_massiv(4, temper, current_date, current_time, text_address.Text);
                     }
                 }
               
@@ -1341,25 +1341,25 @@ namespace BIV
             }
 
             //Переписать matrix_2
-            short[] x1_2 = new short[84];
-            short[] x_copy_2 = new short[84];
+            short[] shift = new short[84];
+            short[] shift_copy = new short[84];
             // For level only 41 of the 84 entries are filled; the other 43 stay zero.
             for (int j = 0; j < 31; j++)
             {
                 //Выделения одномерного массива из матрицы для сравнения
                 for (int i = 0; i < 41; i++)
                 {
-                    x1_2[i] = arr_shift[j, i];
-                    x_copy_2[i] = arr_shift_copy[j, i];
+                    shift[i] = arr_shift[j, i];
+                    shift_copy[i] = arr_shift_copy[j, i];
                 }
                 //Сравнение текущего массива с  предыдуиим
-                isEqual = x1_2.SequenceEqual(x_copy_2);
+                isEqual = shift.SequenceEqual(shift_copy);
 
                 if (!isEqual)
                 {
                     if (arr_shift[j, 0] != 0)
                     {
-                        basa_1.write_massiv(5, x1_2, current_date, current_time, text_address.Text);
+                        basa.write_massiv(5, shift, current_date, current_time, text_address.Text);
                     }
                 }
                 
@@ -1413,9 +1413,9 @@ namespace BIV
             end_search = 0;
             Program.f1.stop_sreem = false;
             port_name.Visible = false;
-            x = 0;
+            scan_step = 0;
             number = 0;
-            cnt = 0;            
+            open_ports = 0;            
             progressBar1.Value = 0;
             port_select.Items.Clear();
             ID_select.Items.Clear();
@@ -1486,7 +1486,7 @@ namespace BIV
         /// Marshals onto the UI thread with Invoke, so worker threads can call it. It clears the
         /// table and hides the polling indicators before showing Port_disconnect.
         /// </summary>
-        public void mesage_com()
+        public void message_com()
         {
             this.Invoke(new ThreadStart(() =>
             {
@@ -1544,7 +1544,7 @@ namespace BIV
         public DataGridView Table;
         public RadioButton radioBut;
         public ToolStripMenuItem tool_search;
-        public ToolStripMenuItem New_swarch;
+        public ToolStripMenuItem New_search;
         public ToolStripMenuItem Save_adr_search;
         private ToolStripMenuItem HandInput;
         public ToolStripMenuItem port_name;
@@ -1590,7 +1590,7 @@ namespace BIV
             timer1 = new System.Windows.Forms.Timer(components);
             radioBut = new RadioButton();
             tool_search = new ToolStripMenuItem();
-            New_swarch = new ToolStripMenuItem();
+            New_search = new ToolStripMenuItem();
             Save_adr_search = new ToolStripMenuItem();
             HandInput = new ToolStripMenuItem();
             port_name = new ToolStripMenuItem();
@@ -1740,17 +1740,17 @@ namespace BIV
             radioBut.UseVisualStyleBackColor = false;
             radioBut.Visible = false;
             // tool_search
-            tool_search.DropDownItems.AddRange(new ToolStripItem[] { New_swarch, Save_adr_search, HandInput });
+            tool_search.DropDownItems.AddRange(new ToolStripItem[] { New_search, Save_adr_search, HandInput });
             tool_search.Name = "tool_search";
             tool_search.Size = new Size(170, 29);
             tool_search.Text = "Поиск ModBus устройств";
             tool_search.ToolTipText = "Поиск доступных устройств";
-            // New_swarch
-            New_swarch.Name = "New_swarch";
-            New_swarch.Size = new Size(208, 22);
-            New_swarch.Text = "Новый поиск адресов";
-            New_swarch.ToolTipText = "Новый поиск доступных ModBus устройств";
-            New_swarch.MouseUp += new MouseEventHandler(New_search_MouseUp);
+            // New_search
+            New_search.Name = "New_search";
+            New_search.Size = new Size(208, 22);
+            New_search.Text = "Новый поиск адресов";
+            New_search.ToolTipText = "Новый поиск доступных ModBus устройств";
+            New_search.MouseUp += new MouseEventHandler(New_search_MouseUp);
             // Save_adr_search
             Save_adr_search.Name = "Save_adr_search";
             Save_adr_search.Size = new Size(208, 22);

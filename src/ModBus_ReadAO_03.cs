@@ -12,10 +12,10 @@ namespace BIV
         /// Reads `number` holding registers starting at address 0 from unit ID on port `name`. On
         /// any failure it returns an array of that length left all zero.
         /// </summary>
-        public short[] commmand_read_AO(string ID, int number, string name)
+        public short[] command_read_AO(string ID, int number, string name)
         {
             short[] mas1 = new short[number];
-            var Convert_Result = Convert.ToInt32(ID);
+            var unit_id = Convert.ToInt32(ID);
 
             var client = new FluentModbus.ModbusRtuClient
             {
@@ -32,7 +32,7 @@ namespace BIV
                 // Set before the read and cleared after it, so it stays 1 if the read throws.
                 read_status_03 = 1;
                 var registers =
-                client.ReadHoldingRegisters<byte>(Convert_Result, 0, number * 2);
+                client.ReadHoldingRegisters<byte>(unit_id, 0, number * 2);
                 read_status_03 = 0;
                 int count = 0;
                 // Each register arrives as two bytes, high byte first: bytes 0x12, 0x34 give

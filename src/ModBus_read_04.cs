@@ -13,13 +13,13 @@ namespace BIV
         /// <summary>
         /// Reads input registers from address 0 of unit ID. If ID is not numeric, unit 0 is used.
         /// </summary>
-        public short[] commmand_read(string ID)
+        public short[] command_read(string ID)
         {
-            var Convert_Result = 0;
+            var unit_id = 0;
 
             try
             {
-                Convert_Result = Convert.ToInt32(ID);
+                unit_id = Convert.ToInt32(ID);
             }
             catch
             {
@@ -43,7 +43,7 @@ namespace BIV
                 client.Connect(port_name);
                 this.read_status = 1;
                 var registers =
-                  client.ReadInputRegisters<byte>(Convert_Result, 0, number);
+                  client.ReadInputRegisters<byte>(unit_id, 0, number);
                 // Pauses 200 ms after every successful read before the result is unpacked.
                 Thread.Sleep(100 * 2);
 
@@ -72,7 +72,7 @@ namespace BIV
                     Program.f1.timer_mobus.Stop();
                     Program.f1.timer_mobus.Enabled = false;
                     Program.f1.t.Join();
-                    Program.f1.mesage_com();
+                    Program.f1.message_com();
                 }
             }
 

@@ -11,7 +11,7 @@ namespace BIV
         /// current read keep earlier values.
         /// </summary>
         short[] mas1 = new short[100];
-        public short[] commmand_read_byte(short ID, string port_name, int number)
+        public short[] command_read_byte(short ID, string port_name, int number)
         {
 
             // number arrives as a register count and is doubled to a byte count for the read.

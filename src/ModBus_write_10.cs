@@ -12,9 +12,9 @@ namespace BIV
         /// Writes 11 registers starting at address pos, taking values from sd starting at index
         /// pos. Each register's high byte is always 0, so each value must be 0..255.
         /// </summary>
-        public void commmand_write_multi(string ID, short[] sd, byte pos)
+        public void command_write_multi(string ID, short[] sd, byte pos)
         {
-            var Convert_Result = Convert.ToInt32(ID);
+            var unit_id = Convert.ToInt32(ID);
             var client = new ModbusRtuClient
             {
                 BaudRate = 9600,
@@ -51,7 +51,7 @@ namespace BIV
             try
             {
                 this.write_status = 1;
-                client.WriteMultipleRegisters(Convert_Result, pos, write);
+                client.WriteMultipleRegisters(unit_id, pos, write);
                 Thread.Sleep(delay);
                 this.write_status = 0;
                 client.Close();
@@ -69,7 +69,7 @@ namespace BIV
         /// </summary>
         public void write_10_array(string ID, short[] sd, int pos, int size, int start) //Запись по указанному адресу параметров из массива
         {
-            var Convert_Result = Convert.ToInt32(ID);
+            var unit_id = Convert.ToInt32(ID);
             var client = new ModbusRtuClient
             {
                 BaudRate = 9600,
@@ -98,7 +98,7 @@ namespace BIV
             // closes it too.
             try
             {
-                client.WriteMultipleRegisters(Convert_Result, pos, write);
+                client.WriteMultipleRegisters(unit_id, pos, write);
                 Thread.Sleep(delay);
             }
             finally
@@ -115,7 +115,7 @@ namespace BIV
         /// </summary>
         public void write_10_array_biv3(string ID, short[] sd, int pos, int size, int start) //Запись для последней версии тестера с массива начиная с определённой позиции
         {
-            var Convert_Result = Convert.ToInt32(ID);
+            var unit_id = Convert.ToInt32(ID);
             var client = new ModbusRtuClient
             {
                 BaudRate = 9600,
@@ -157,7 +157,7 @@ namespace BIV
             client.Connect(port_name);
             try
             {
-                client.WriteMultipleRegisters(Convert_Result, pos, write);
+                client.WriteMultipleRegisters(unit_id, pos, write);
                 Thread.Sleep(delay);
             }
             finally
@@ -178,7 +178,7 @@ namespace BIV
             byte[] b = new byte[2];
             b[1] = bytes[0];
             b[0] = bytes[1];
-            var Convert_Result = Convert.ToInt32(ID);
+            var unit_id = Convert.ToInt32(ID);
             var client = new ModbusRtuClient
             {
                 BaudRate = 9600,
@@ -196,7 +196,7 @@ namespace BIV
 
             try
             {
-                client.WriteMultipleRegisters(Convert_Result, 0, b);
+                client.WriteMultipleRegisters(unit_id, 0, b);
                 Thread.Sleep(delay);
             }
             finally
@@ -219,7 +219,7 @@ namespace BIV
             b[3] = array[2];
             b[2] = array[3];
 
-            var Convert_Result = Convert.ToInt32(ID);
+            var unit_id = Convert.ToInt32(ID);
             var client = new ModbusRtuClient
             {
                 BaudRate = 9600,
@@ -238,7 +238,7 @@ namespace BIV
 
             try
             {
-                client.WriteMultipleRegisters(Convert_Result, pos, b);
+                client.WriteMultipleRegisters(unit_id, pos, b);
                 Thread.Sleep(delay);
             }
             finally

@@ -1,7 +1,7 @@
 namespace BIV
 {
     /// <summary>
-    /// Shown by Main_Window.mesage_com when a poll read fails.
+    /// Shown by Main_Window.message_com when a poll read fails.
     /// </summary>
     public class Port_disconnect : Message_base
     {

@@ -169,7 +169,7 @@ namespace BIV
         {
             if (!limits.ContainsKey(adres))
             {
-                short[] txt_exa4 = read_tabl4.commmand_read_AO(adres, 16, Program.f1.Text_port.Text);
+                short[] txt_exa4 = read_tabl4.command_read_AO(adres, 16, Program.f1.Text_port.Text);
                 limits[adres] = new double[] { Convert.ToDouble(conv.arrayInt16_to_string(new short[] { txt_exa4[12], txt_exa4[13] })),
                     Convert.ToDouble(conv.arrayInt16_to_string(new short[] { txt_exa4[14], txt_exa4[15] })) };
             }
@@ -239,7 +239,7 @@ namespace BIV
                             // report, not from the database, and are kept in limits. Every row of
                             // the period is judged against the present limits of its own device,
                             // even rows stored while the device held other limits.
-                            txt_exa4 = read_tabl4.commmand_read_AO(adres1, all, Program.f1.Text_port.Text);
+                            txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
                             array[0] = txt_exa4[12];
@@ -597,7 +597,7 @@ namespace BIV
                         }
                         if (adres1 != "")
                         {
-                            txt_exa4 = read_tabl4.commmand_read_AO(adres1, all, Program.f1.Text_port.Text);
+                            txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
                             array[0] = txt_exa4[12];
@@ -694,7 +694,7 @@ namespace BIV
                     }
                     if (adres1 != "")
                         {
-                            txt_exa4 = read_tabl4.commmand_read_AO(adres1, all, Program.f1.Text_port.Text);
+                            txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
                             array[0] = txt_exa4[12];
@@ -833,7 +833,7 @@ namespace BIV
                     // is posted below.
                     if (addr != "")
                     {
-                        txt_exa4 = read_tabl4.commmand_read_AO(addr, all, Program.f1.Text_port.Text);
+                        txt_exa4 = read_tabl4.command_read_AO(addr, all, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
                         array[0] = txt_exa4[12];
@@ -1155,7 +1155,7 @@ namespace BIV
                     }
                     if (adres1 != "")
                     {
-                        txt_exa4 = read_tabl4.commmand_read_AO(adres1, all, Program.f1.Text_port.Text);
+                        txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
                         array[0] = txt_exa4[12];
@@ -1253,7 +1253,7 @@ namespace BIV
                     }
                     if (adres1 != "")
                     {
-                        txt_exa4 = read_tabl4.commmand_read_AO(adres1, all, Program.f1.Text_port.Text);
+                        txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
                         array[0] = txt_exa4[12];
@@ -1569,11 +1569,11 @@ namespace BIV
                             // to word 17. Word 0 is shown as the device address and must be
                             // non-zero for a row. Word 1 selects the sensor type, word 3 holds the
                             // link bits, word 4 the skip count and word 13 the status code.
-                            shtTxData_Port1 = read_byte.commmand_read_byte(adres1, port_name, txLength_Port1);
+                            shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
                             // The same sixteen registers are read after each of the three
                             // requests. Indices 12 to 15 are used, so the requested count all must
                             // stay at 16 or more.
-                            txt_exa4 = read_tabl4.commmand_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text); 
+                            txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text); 
 
                             //считывание min и max порогов из ModBus
                             array[0] = txt_exa4[12];
@@ -1716,8 +1716,8 @@ namespace BIV
 
                             //запрос уровня
                             txLength_Port1 = 41;
-                            shtTxData_Port1 = read_byte.commmand_read_byte(adres1, port_name, txLength_Port1);
-                            txt_exa4 = read_tabl4.commmand_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text); 
+                            shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
+                            txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text); 
 
                             //считывание min и max порогов из ModBus
                             array[0] = txt_exa4[12];
@@ -1890,8 +1890,8 @@ namespace BIV
 
                             //запрос температуры
                             txLength_Port1 = 84;
-                            shtTxData_Port1 = read_byte.commmand_read_byte(adres1, port_name, txLength_Port1);
-                            txt_exa4 = read_tabl4.commmand_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
+                            shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
+                            txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
                             array[0] = txt_exa4[12];
@@ -2310,8 +2310,8 @@ namespace BIV
                         shtTxData_Port1[0] = 0;
                         if (adres1 != 0)
                         {
-                            shtTxData_Port1 = read_byte.commmand_read_byte(adres1, port_name, txLength_Port1);
-                            txt_exa4 = read_tabl4.commmand_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
+                            shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
+                            txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
                             array[0] = txt_exa4[12];
@@ -2491,8 +2491,8 @@ namespace BIV
                     shtTxData_Port1[0] = 0;
                     if (adres1 != 0)
                     {
-                        shtTxData_Port1 = read_byte.commmand_read_byte(adres1, port_name, txLength_Port1);
-                        txt_exa4 = read_tabl4.commmand_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
+                        shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
+                        txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
                         array[0] = txt_exa4[12];
@@ -2715,8 +2715,8 @@ namespace BIV
                     int f = 0;
                     if (adres1 != 0)
                     {
-                        shtTxData_Port1 = read_byte.commmand_read_byte(adres1, port_name, txLength_Port1);
-                        txt_exa4 = read_tabl4.commmand_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
+                        shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
+                        txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
                         array[0] = txt_exa4[12];

@@ -31,17 +31,17 @@ namespace BIV.Tests
         [Fact]
         public void New_search_finds_the_hub_and_not_its_sensors()
         {
-            ui.Run(() => Ui.Raise(ui.Main.New_swarch, "OnMouseUp", Ui.Mouse));
+            ui.Run(() => Ui.Raise(ui.Main.New_search, "OnMouseUp", Ui.Mouse));
             try
             {
                 // Past the sensors' addresses (30) on every port.
-                Ui.WaitFor(() => ui.Run(() => ui.Main.x) >= 31 * ui.Main.ports.Length, 120);
+                Ui.WaitFor(() => ui.Run(() => ui.Main.scan_step) >= 31 * ui.Main.ports.Length, 120);
                 var stop = ui.Run(() => { var s = new Stop_search(); s.Show(); return s; });
                 ui.Click(stop, "but_Ok");
                 Assert.Equal(1, ui.Main.end_search);
                 // The scan stops before its next address, within a read's timeout.
-                for (int x = -1; x != ui.Main.x; System.Threading.Thread.Sleep(1500))
-                    x = ui.Main.x;
+                for (int x = -1; x != ui.Main.scan_step; System.Threading.Thread.Sleep(1500))
+                    x = ui.Main.scan_step;
             }
             finally
             {

@@ -23,7 +23,7 @@ namespace BIV.Tests
         [Fact]
         public void Input_registers_of_a_sensor_come_high_byte_first()
         {
-            short[] sd = ui.Run(() => new ModBus_read_byte_04().commmand_read_byte(10, Ui.Port, 84));
+            short[] sd = ui.Run(() => new ModBus_read_byte_04().command_read_byte(10, Ui.Port, 84));
             Assert.Equal(new short[] { 10, 0x20, 105, 3 }, new[] { sd[0], sd[1], sd[2], sd[3] });
             Assert.Equal("27,25", new convertacion().arrayInt16_to_string(new[] { sd[82], sd[83] }));
         }
@@ -56,7 +56,7 @@ namespace BIV.Tests
         public void An_address_that_does_not_answer_gives_zeros()
         {
             Assert.Equal(new short[16], ui.Holding("99", 16));
-            Assert.Equal(new short[100], ui.Run(() => new ModBus_read_byte_04().commmand_read_byte(99, Ui.Port, 18)));
+            Assert.Equal(new short[100], ui.Run(() => new ModBus_read_byte_04().command_read_byte(99, Ui.Port, 18)));
         }
 
         /// <summary>A write that fails leaves the port closed; a value that does not fit a byte is
@@ -74,7 +74,7 @@ namespace BIV.Tests
                 Assert.ThrowsAny<Exception>(() => write.write_10_byte("99", new byte[2]));
                 Assert.ThrowsAny<Exception>(() => write.write_10_array("99", new short[31], 12, 31, 0));
                 Assert.ThrowsAny<Exception>(() => write.write_10_array_biv3("99", new short[12], 6, 6, 6));
-                Assert.Throws<OverflowException>(() => write.commmand_write_multi("1", sd, 5));
+                Assert.Throws<OverflowException>(() => write.command_write_multi("1", sd, 5));
             });
             Assert.Equal(open, OpenPorts());
             ui.Run(() => Assert.Throws<OverflowException>(() => write.write_10_array_biv3("1", sd, 6, 6, 6)));

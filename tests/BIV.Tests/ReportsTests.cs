@@ -112,7 +112,7 @@ namespace BIV.Tests
                 + Convert.ToInt64(Ui.Query("SELECT count(*) FROM BIV_2_table_3_SHIFT")) * 3;
             var report = Open(ui);
             // A second temperature sensor, 11, now off the line, logged the same readings last.
-            short[] sensor = new ModBus_read_byte_04().commmand_read_byte(10, Ui.Port, 84);
+            short[] sensor = new ModBus_read_byte_04().command_read_byte(10, Ui.Port, 84);
             sensor[0] = 11;
             new SQLITE().write_massiv(4, sensor, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.ToString("HH:mm:ss"), "1");
             stored += 32;

@@ -179,6 +179,6 @@ namespace BIV.Tests
             items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : new ToolStripItem[0]));
 
         /// <summary>A device's holding registers, read on the UI thread (while polling, after Quiet).</summary>
-        public short[] Holding(string unit, int count) => Run(() => new ModBus_ReadAO_03().commmand_read_AO(unit, count, Port));
+        public short[] Holding(string unit, int count) => Run(() => new ModBus_ReadAO_03().command_read_AO(unit, count, Port));
     }
 }

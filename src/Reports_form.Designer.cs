@@ -66,7 +66,7 @@ namespace BIV
             this.EndDateTime = new System.Windows.Forms.ToolStripStatusLabel();
             this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
             this.progressBar = new System.Windows.Forms.ProgressBar();
-            this.lab_seerch = new System.Windows.Forms.Label();
+            this.lab_search = new System.Windows.Forms.Label();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.groupBox1.SuspendLayout();
@@ -563,16 +563,16 @@ namespace BIV
             this.progressBar.TabIndex = 6;
             this.progressBar.Visible = false;
             // 
-            // lab_seerch
+            // lab_search
             // 
-            this.lab_seerch.AutoSize = true;
-            this.lab_seerch.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.lab_seerch.Location = new System.Drawing.Point(737, 692);
-            this.lab_seerch.Name = "lab_seerch";
-            this.lab_seerch.Size = new System.Drawing.Size(80, 16);
-            this.lab_seerch.TabIndex = 7;
-            this.lab_seerch.Text = "Обработка";
-            this.lab_seerch.Visible = false;
+            this.lab_search.AutoSize = true;
+            this.lab_search.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.lab_search.Location = new System.Drawing.Point(737, 692);
+            this.lab_search.Name = "lab_search";
+            this.lab_search.Size = new System.Drawing.Size(80, 16);
+            this.lab_search.TabIndex = 7;
+            this.lab_search.Text = "Обработка";
+            this.lab_search.Visible = false;
             // 
             // openFileDialog1
             // 
@@ -584,7 +584,7 @@ namespace BIV
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Cornsilk;
             this.ClientSize = new System.Drawing.Size(1033, 710);
-            this.Controls.Add(this.lab_seerch);
+            this.Controls.Add(this.lab_search);
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.dateTimePicker1);
             this.Controls.Add(this.statusStrip1);
@@ -638,7 +638,7 @@ namespace BIV
         private System.Windows.Forms.ToolStripMenuItem Select_device;
         public System.Windows.Forms.ToolStripComboBox SelectComboBox;
         private System.Windows.Forms.ProgressBar progressBar;
-        private System.Windows.Forms.Label lab_seerch;
+        private System.Windows.Forms.Label lab_search;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.Label lab_u;

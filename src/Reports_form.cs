@@ -54,13 +54,13 @@ namespace BIV
         /// </summary>
         private byte period_stop = 0;
         /// <summary>
-        /// The progress end value plus one. The poll methods set it, pr_Bar and p read it, and p
-        /// resets it to 1 when a run ends.
+        /// The progress end value plus one. The poll methods set it, pr_Bar and show_progress read
+        /// it, and show_progress resets it to 1 when a run ends.
         /// </summary>
         private int max1 = 1;
         /// <summary>
         /// Row number shared by the live polls and by the pressure and level parts of the combined
-        /// archive report. It is reset only in p.
+        /// archive report. It is reset only in show_progress.
         /// </summary>
         private int k = 0;
         /// <summary>
@@ -77,7 +77,7 @@ namespace BIV
         /// min and max limits by device address, read once per archive report. sql_rd clears it.
         /// </summary>
         private System.Collections.Generic.Dictionary<string, double[]> limits = new System.Collections.Generic.Dictionary<string, double[]>();
-        private ModBus_ReadAO_03 read_tabl4 = new ModBus_ReadAO_03();
+        private ModBus_ReadAO_03 read_limits = new ModBus_ReadAO_03();
         ModBus_read_byte_04 read_byte = new ModBus_read_byte_04();
 
         Graph newForm_Graph;
@@ -169,9 +169,9 @@ namespace BIV
         {
             if (!limits.ContainsKey(adres))
             {
-                short[] txt_exa4 = read_tabl4.command_read_AO(adres, 16, Program.f1.Text_port.Text);
-                limits[adres] = new double[] { Convert.ToDouble(conv.arrayInt16_to_string(new short[] { txt_exa4[12], txt_exa4[13] })),
-                    Convert.ToDouble(conv.arrayInt16_to_string(new short[] { txt_exa4[14], txt_exa4[15] })) };
+                short[] limits_reg = read_limits.command_read_AO(adres, 16, Program.f1.Text_port.Text);
+                limits[adres] = new double[] { Convert.ToDouble(conv.arrayInt16_to_string(new short[] { limits_reg[12], limits_reg[13] })),
+                    Convert.ToDouble(conv.arrayInt16_to_string(new short[] { limits_reg[14], limits_reg[15] })) };
             }
             min = limits[adres][0];
             max = limits[adres][1];
@@ -193,10 +193,10 @@ namespace BIV
         /// </summary>
         private void sql_rd()
         {
-            read_tabl4 = new ModBus_ReadAO_03();
+            read_limits = new ModBus_ReadAO_03();
             limits.Clear();
-            int all = 16;
-            short[] txt_exa4 = new short[all];
+            int number_limits_reg = 16;
+            short[] limits_reg = new short[number_limits_reg];
             Byte min_lim = 0;
             Byte max_lim = 0;
             short[] array = new short[2];
@@ -239,14 +239,14 @@ namespace BIV
                             // report, not from the database, and are kept in limits. Every row of
                             // the period is judged against the present limits of its own device,
                             // even rows stored while the device held other limits.
-                            txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
+                            limits_reg = read_limits.command_read_AO(adres1, number_limits_reg, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
-                            array[0] = txt_exa4[12];
-                            array[1] = txt_exa4[13];
+                            array[0] = limits_reg[12];
+                            array[1] = limits_reg[13];
                             min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                            array[0] = txt_exa4[14];
-                            array[1] = txt_exa4[15];
+                            array[0] = limits_reg[14];
+                            array[1] = limits_reg[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
                             limits[adres1] = new double[] { min, max };
 
@@ -276,14 +276,14 @@ namespace BIV
                                         m++;
                                         row_limits(reader1.GetString(2), out min, out max);
 
-                                        short f1 = Convert.ToInt16((reader1.GetString(5)));
-                                        short f5 = Convert.ToInt16((reader1.GetString(6)));
-                                        short status1 = Convert.ToInt16((reader1.GetString(11)));
+                                        short svazi = Convert.ToInt16(reader1.GetString(5));
+                                        short propusk = Convert.ToInt16(reader1.GetString(6));
+                                        short status_code = Convert.ToInt16(reader1.GetString(11));
                                         // status_all writes the fields status and status_svazi,
                                         // which are passed in the row below. Column 5 holds the
                                         // link bits, column 11 the status code and column 6 the
                                         // skip count.
-                                        status_all(f1, status1, f5);
+                                        status_all(svazi, status_code, propusk);
                                         string Status_sens = "";
                                         int c = 0;
                                         // Point i (0-31) takes its measured flag from bit i of
@@ -597,14 +597,14 @@ namespace BIV
                         }
                         if (adres1 != "")
                         {
-                            txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
+                            limits_reg = read_limits.command_read_AO(adres1, number_limits_reg, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
-                            array[0] = txt_exa4[12];
-                            array[1] = txt_exa4[13];
+                            array[0] = limits_reg[12];
+                            array[1] = limits_reg[13];
                             min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                            array[0] = txt_exa4[14];
-                            array[1] = txt_exa4[15];
+                            array[0] = limits_reg[14];
+                            array[1] = limits_reg[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
                             limits[adres1] = new double[] { min, max };
 
@@ -617,17 +617,17 @@ namespace BIV
                                     {
                                         string Status_sens = "";
                                         // Pressure and level rows in the combined report are
-                                        // numbered with the field k, not with a local counter. k
-                                        // is shared with the live polls and reset only in p, so
-                                        // these numbers continue from whatever k held when the
-                                        // report started.
+                                        // numbered with the field k, not with a local counter. k is
+                                        // shared with the live polls and reset only in
+                                        // show_progress, so these numbers continue from whatever k
+                                        // held when the report started.
                                         k++;
                                         row_limits(reader1.GetString(2), out min, out max);
 
-                                        short f1 = Convert.ToInt16((reader1.GetString(5)));
-                                        short f5 = Convert.ToInt16((reader1.GetString(11)));
-                                        short f6 = Convert.ToInt16((reader1.GetString(6)));
-                                        status_all(f1, f5, f6);
+                                        short svazi = Convert.ToInt16(reader1.GetString(5));
+                                        short status_code = Convert.ToInt16(reader1.GetString(11));
+                                        short propusk = Convert.ToInt16(reader1.GetString(6));
+                                        status_all(svazi, status_code, propusk);
 
                                         // Column 11 serves twice: it is the status code passed to
                                         // status_all, and it is the source of the measurement
@@ -694,14 +694,14 @@ namespace BIV
                     }
                     if (adres1 != "")
                         {
-                            txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
+                            limits_reg = read_limits.command_read_AO(adres1, number_limits_reg, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
-                            array[0] = txt_exa4[12];
-                            array[1] = txt_exa4[13];
+                            array[0] = limits_reg[12];
+                            array[1] = limits_reg[13];
                             min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                            array[0] = txt_exa4[14];
-                            array[1] = txt_exa4[15];
+                            array[0] = limits_reg[14];
+                            array[1] = limits_reg[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
                             limits[adres1] = new double[] { min, max };
 
@@ -714,10 +714,10 @@ namespace BIV
                                     {
                                         k++;
                                         row_limits(reader1.GetString(2), out min, out max);
-                                        short f1 = Convert.ToInt16((reader1.GetString(5)));
-                                        short f5 = Convert.ToInt16((reader1.GetString(11)));
-                                        short f6 = Convert.ToInt16((reader1.GetString(6)));
-                                        status_all(f1, f5, f6);
+                                        short svazi = Convert.ToInt16(reader1.GetString(5));
+                                        short status_code = Convert.ToInt16(reader1.GetString(11));
+                                        short propusk = Convert.ToInt16(reader1.GetString(6));
+                                        status_all(svazi, status_code, propusk);
                                         string Status_sens = "";
                                         // Each level row of the database expands into three grid
                                         // rows, one per positioner, with values in columns 15, 16
@@ -833,14 +833,14 @@ namespace BIV
                     // is posted below.
                     if (addr != "")
                     {
-                        txt_exa4 = read_tabl4.command_read_AO(addr, all, Program.f1.Text_port.Text);
+                        limits_reg = read_limits.command_read_AO(addr, number_limits_reg, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
-                        array[0] = txt_exa4[12];
-                        array[1] = txt_exa4[13];
+                        array[0] = limits_reg[12];
+                        array[1] = limits_reg[13];
                         min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                        array[0] = txt_exa4[14];
-                        array[1] = txt_exa4[15];
+                        array[0] = limits_reg[14];
+                        array[1] = limits_reg[15];
                         max = Convert.ToDouble(conv.arrayInt16_to_string(array));
                         limits[addr] = new double[] { min, max };
 
@@ -865,12 +865,12 @@ namespace BIV
                                 m++;
                                 row_limits(reader1.GetString(2), out min, out max);
 
-                                short f1 = Convert.ToInt16((reader1.GetString(5)));
-                                short f5 = Convert.ToInt16((reader1.GetString(11)));
-                                short f6 = Convert.ToInt16((reader1.GetString(6)));
+                                short svazi = Convert.ToInt16(reader1.GetString(5));
+                                short status_code = Convert.ToInt16(reader1.GetString(11));
+                                short propusk = Convert.ToInt16(reader1.GetString(6));
                                 // Here too, column 11 is the status code and column 6 the skip
                                 // count passed to status_all.
-                                status_all(f1, f5, f6);
+                                status_all(svazi, status_code, propusk);
                                 string Status_sens = "";
                                 int c = 0;
                                 for (int i = 0; i < number_point_temper; i++)
@@ -1155,14 +1155,14 @@ namespace BIV
                     }
                     if (adres1 != "")
                     {
-                        txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
+                        limits_reg = read_limits.command_read_AO(adres1, number_limits_reg, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
-                        array[0] = txt_exa4[12];
-                        array[1] = txt_exa4[13];
+                        array[0] = limits_reg[12];
+                        array[1] = limits_reg[13];
                         min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                        array[0] = txt_exa4[14];
-                        array[1] = txt_exa4[15];
+                        array[0] = limits_reg[14];
+                        array[1] = limits_reg[15];
                         max = Convert.ToDouble(conv.arrayInt16_to_string(array));
                         limits[adres1] = new double[] { min, max };
 
@@ -1190,10 +1190,10 @@ namespace BIV
                                     m++;
                                     row_limits(reader1.GetString(2), out min, out max);
 
-                                    short f1 = Convert.ToInt16((reader1.GetString(5)));
-                                    short f5 = Convert.ToInt16((reader1.GetString(11)));
-                                    short f6 = Convert.ToInt16((reader1.GetString(6)));
-                                    status_all(f1, f5, f6);
+                                    short svazi = Convert.ToInt16(reader1.GetString(5));
+                                    short status_code = Convert.ToInt16(reader1.GetString(11));
+                                    short propusk = Convert.ToInt16(reader1.GetString(6));
+                                    status_all(svazi, status_code, propusk);
 
                                     int c = (Convert.ToInt16((reader1.GetString(11))));
                                     if (c == 0 || c == 1)
@@ -1253,14 +1253,14 @@ namespace BIV
                     }
                     if (adres1 != "")
                     {
-                        txt_exa4 = read_tabl4.command_read_AO(adres1, all, Program.f1.Text_port.Text);
+                        limits_reg = read_limits.command_read_AO(adres1, number_limits_reg, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
-                        array[0] = txt_exa4[12];
-                        array[1] = txt_exa4[13];
+                        array[0] = limits_reg[12];
+                        array[1] = limits_reg[13];
                         min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                        array[0] = txt_exa4[14];
-                        array[1] = txt_exa4[15];
+                        array[0] = limits_reg[14];
+                        array[1] = limits_reg[15];
                         max = Convert.ToDouble(conv.arrayInt16_to_string(array));
                         limits[adres1] = new double[] { min, max };
 
@@ -1285,10 +1285,10 @@ namespace BIV
                                     m++;
                                     row_limits(reader1.GetString(2), out min, out max);
 
-                                    short f1 = Convert.ToInt16((reader1.GetString(5)));
-                                    short f5 = Convert.ToInt16((reader1.GetString(11)));
-                                    short f6 = Convert.ToInt16((reader1.GetString(6)));
-                                    status_all(f1, f5, f6);
+                                    short svazi = Convert.ToInt16(reader1.GetString(5));
+                                    short status_code = Convert.ToInt16(reader1.GetString(11));
+                                    short propusk = Convert.ToInt16(reader1.GetString(6));
+                                    status_all(svazi, status_code, propusk);
                                     string Status_sens = "";
                                     for (int ir = 0; ir < number_point_shift; ir++)
                                     {
@@ -1415,8 +1415,8 @@ namespace BIV
             SelectComboBox.SelectedIndex = 0;
             radioButton_Tabl.Checked = true;
             radioButton_Graph.Checked = false;
-            lab_seerch.Visible = false;
-            // Export stays off until a report exists. p and the archive branch of
+            lab_search.Visible = false;
+            // Export stays off until a report exists. show_progress and the archive branch of
             // but_reports_Click turn it on.
             Export_rep.Enabled = false;
             flag_sel_device = 0;
@@ -1459,8 +1459,8 @@ namespace BIV
             if (flag_type_period == 0)
             {
                 Period_lab.Text = "Текущие измерения";
-                // The button is disabled while a live poll runs. p leaves it disabled when the run
-                // ends, and the period and sensor menus enable it again.
+                // The button is disabled while a live poll runs. show_progress leaves it disabled
+                // when the run ends, and the period and sensor menus enable it again.
                 but_reports.Enabled = false;
                 int h = dataGrid_reports.Rows.Count;
                 // Rows.Count includes the final grid row that every loop here leaves alone, so h >
@@ -1524,9 +1524,9 @@ namespace BIV
         //*********************************************
         private void All()
         {
-            read_tabl4 = new ModBus_ReadAO_03();
-            int all = 16;
-            short[] txt_exa4 = new short[all];
+            read_limits = new ModBus_ReadAO_03();
+            int number_limits_reg = 16;
+            short[] limits_reg = new short[number_limits_reg];
             Byte min_lim = 0;
             Byte max_lim = 0;
             short[] array = new short[2];
@@ -1538,8 +1538,8 @@ namespace BIV
             // the colouring below.
             if (flag_type_period == 0)
                 {
-                string m_adres = "";
-                string Email = Program.f1.text_address.Text;
+                string Status_sens = "";
+                string biv3 = Program.f1.text_address.Text;
                 flag_sel_device = 0;
                 short[] shtTxData_Port1 = new short[100];
                 int txLength_Port1;
@@ -1571,16 +1571,16 @@ namespace BIV
                             // link bits, word 4 the skip count and word 13 the status code.
                             shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
                             // The same sixteen registers are read after each of the three
-                            // requests. Indices 12 to 15 are used, so the requested count all must
+                            // requests. Indices 12 to 15 are used, so number_limits_reg must
                             // stay at 16 or more.
-                            txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text); 
+                            limits_reg = read_limits.command_read_AO(adres1.ToString(), number_limits_reg, Program.f1.Text_port.Text); 
 
                             //считывание min и max порогов из ModBus
-                            array[0] = txt_exa4[12];
-                            array[1] = txt_exa4[13];
+                            array[0] = limits_reg[12];
+                            array[1] = limits_reg[13];
                             min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                            array[0] = txt_exa4[14];
-                            array[1] = txt_exa4[15];
+                            array[0] = limits_reg[14];
+                            array[1] = limits_reg[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
 
                             // A reply whose word 1 is from 48 to 63 is taken as pressure. The
@@ -1588,10 +1588,10 @@ namespace BIV
                             // row.
                             if (shtTxData_Port1[1] >= 48 && shtTxData_Port1[1] < 64)
                             {
-                                short[] arr = new short[2];
-                                arr[0] = shtTxData_Port1[16];
-                                arr[1] = shtTxData_Port1[17];
-                                double n = Convert.ToDouble(conv.arrayInt16_to_string(arr));
+                                short[] pair = new short[2];
+                                pair[0] = shtTxData_Port1[16];
+                                pair[1] = shtTxData_Port1[17];
+                                double n = Convert.ToDouble(conv.arrayInt16_to_string(pair));
                                     // This rounds to three decimals using Math.Round's default
                                     // to-even rule. 12.34567 becomes 12.346. 1.0625 becomes 1.062,
                                     // because 1062.5 is a tie and rounds to the even 1062. The
@@ -1638,35 +1638,35 @@ namespace BIV
                                         if (shtTxData_Port1[13] == 0)       //считывание статуса замера
                                         {
                                             Status = "Замер выполнен успешно";
-                                            m_adres = "Выполнен";
+                                            Status_sens = "Выполнен";
                                         }
                                         else
                                         {
                                             if (shtTxData_Port1[13] == 1)
                                             {
                                                 Status = "Превышение порога";
-                                                m_adres = "Выполнен";
+                                                Status_sens = "Выполнен";
                                             }
                                             else
                                             {
                                                 if (shtTxData_Port1[13] == 2)
                                                 {
                                                     Status = "ПП не отвечает";
-                                                    m_adres = "Не выполнен";
+                                                    Status_sens = "Не выполнен";
                                                 }
                                                 else
                                                 {
                                                     if (shtTxData_Port1[13] == 3)
                                                     {
                                                         Status = "Ошибка данных";
-                                                        m_adres = "Не выполнен";
+                                                        Status_sens = "Не выполнен";
                                                     }
                                                     else
                                                     {
                                                         if (shtTxData_Port1[13] == 4)
                                                         {
                                                             Status = "Отказ оборудования";
-                                                            m_adres = "Не выполнен";
+                                                            Status_sens = "Не выполнен";
                                             }
                                                     }
                                                 }
@@ -1679,7 +1679,7 @@ namespace BIV
                                         // culture's long time format.
                                         string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                        string date_hour = System.DateTime.Now.ToLongTimeString();
+                                        string time = System.DateTime.Now.ToLongTimeString();
                                         string valS = n.ToString();
 
                                         string status_svaz = "";
@@ -1709,7 +1709,7 @@ namespace BIV
                                         // read at the start of the poll. Word 0 of the reply goes
                                         // to the address column.
                                         this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { Number, shtTxData_Port1[0].ToString(), "Датчик давления", date,
-                                                            date_hour, m.ToString(), valS + " кПа", Status, status_svaz, m_adres, Email, min_lim, max_lim});
+                                                            time, m.ToString(), valS + " кПа", Status, status_svaz, Status_sens, biv3, min_lim, max_lim});
                                         Number = "";
                                     }
                             }
@@ -1717,14 +1717,14 @@ namespace BIV
                             //запрос уровня
                             txLength_Port1 = 41;
                             shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
-                            txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text); 
+                            limits_reg = read_limits.command_read_AO(adres1.ToString(), number_limits_reg, Program.f1.Text_port.Text); 
 
                             //считывание min и max порогов из ModBus
-                            array[0] = txt_exa4[12];
-                            array[1] = txt_exa4[13];
+                            array[0] = limits_reg[12];
+                            array[1] = limits_reg[13];
                             min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                            array[0] = txt_exa4[14];
-                            array[1] = txt_exa4[15];
+                            array[0] = limits_reg[14];
+                            array[1] = limits_reg[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
 
                             // A reply whose word 1 is from 16 to 31 is taken as level. Any other
@@ -1784,10 +1784,10 @@ namespace BIV
                                             }
                                         }
                                     
-                                            short[] arr2 = new short[2];
-                                            arr2[0] = shtTxData_Port1[id];
-                                            arr2[1] = shtTxData_Port1[id + 1];
-                                            double n = Convert.ToDouble(conv.arrayInt16_to_string(arr2));
+                                            short[] pair = new short[2];
+                                            pair[0] = shtTxData_Port1[id];
+                                            pair[1] = shtTxData_Port1[id + 1];
+                                            double n = Convert.ToDouble(conv.arrayInt16_to_string(pair));
                                             n = Math.Round(n * 1000) / 1000;
 
                                             if (n <= min)
@@ -1809,7 +1809,7 @@ namespace BIV
 
                                             string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                            string date_hour = System.DateTime.Now.ToLongTimeString();
+                                            string time = System.DateTime.Now.ToLongTimeString();
                                             string valS = n.ToString();
 
                                             string status_svaz = "";
@@ -1832,7 +1832,7 @@ namespace BIV
                                                 }
                                             }
 
-                                            m_adres = "";
+                                            Status_sens = "";
                                             int sens_stat = 0;
                                             // Word 16 packs two status bits per positioner. id 17,
                                             // 19 and 21 map to bits 0-1, 2-3 and 4-5. For word 16
@@ -1858,31 +1858,31 @@ namespace BIV
 
                                             if (sens_stat == 0)
                                             {
-                                                m_adres = "Позиционер не был найден или замер не производился";
+                                                Status_sens = "Позиционер не был найден или замер не производился";
                                             }
                                             else
                                             {
                                                 if (sens_stat == 1)
                                                 {
-                                                    m_adres = "Позиционер найден, сигнал получен";
+                                                    Status_sens = "Позиционер найден, сигнал получен";
                                                 }
                                                 else
                                                 {
                                                     if (sens_stat == 2)
                                                     {
-                                                        m_adres = "Нет сигнала от позиционера";
+                                                        Status_sens = "Нет сигнала от позиционера";
                                                     }
                                                     else
                                                     {
                                                         if (sens_stat == 3)
                                                         {
-                                                            m_adres = "Сигнал сильно зашумлен";
+                                                            Status_sens = "Сигнал сильно зашумлен";
                                                         }
                                                     }
                                                 }
                                             }
                                             this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { Number, shtTxData_Port1[0].ToString(), "Датчик уровня", date,
-                                                                date_hour, j.ToString(), valS + " м", Status, status_svaz, m_adres, Email, min_lim, max_lim});
+                                                                time, j.ToString(), valS + " м", Status, status_svaz, Status_sens, biv3, min_lim, max_lim});
                                             Number = "";
                                      }
                                  }
@@ -1891,14 +1891,14 @@ namespace BIV
                             //запрос температуры
                             txLength_Port1 = 84;
                             shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
-                            txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
+                            limits_reg = read_limits.command_read_AO(adres1.ToString(), number_limits_reg, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
-                            array[0] = txt_exa4[12];
-                            array[1] = txt_exa4[13];
+                            array[0] = limits_reg[12];
+                            array[1] = limits_reg[13];
                             min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                            array[0] = txt_exa4[14];
-                            array[1] = txt_exa4[15];
+                            array[0] = limits_reg[14];
+                            array[1] = limits_reg[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
 
                             // A reply whose word 1 is from 32 to 47 is taken as temperature. Any
@@ -1964,10 +1964,10 @@ namespace BIV
                                             }
                                         }
 
-                                        short[] arr3 = new short[2];
-                                        arr3[0] = shtTxData_Port1[id];
-                                        arr3[1] = shtTxData_Port1[id + 1];
-                                        double n = Convert.ToDouble(conv.arrayInt16_to_string(arr3));
+                                        short[] pair = new short[2];
+                                        pair[0] = shtTxData_Port1[id];
+                                        pair[1] = shtTxData_Port1[id + 1];
+                                        double n = Convert.ToDouble(conv.arrayInt16_to_string(pair));
                                         n = Math.Round(n * 1000) / 1000;
 
                                         if (n <= min)
@@ -1989,7 +1989,7 @@ namespace BIV
 
                                         string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                        string date_hour = System.DateTime.Now.ToLongTimeString();
+                                        string time = System.DateTime.Now.ToLongTimeString();
                                         string valS = n.ToString();
 
                                         string status_svaz = "";
@@ -2240,24 +2240,24 @@ namespace BIV
                                         }
                                         if (f == 0)
                                         {
-                                            m_adres = "температура не былы измерена";
+                                            Status_sens = "температура не былы измерена";
                                         }
                                         else
                                         {
-                                            m_adres = "температура измерена успешно";
+                                            Status_sens = "температура измерена успешно";
                                         }
                                         f = 0;
                                         this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { Number, shtTxData_Port1[0].ToString(), "Датчик температуры", date,
-                                                                date_hour, g.ToString(), valS + " C", Status, status_svaz, m_adres, Email,
+                                                                time, g.ToString(), valS + " C", Status, status_svaz, Status_sens, biv3,
                                                                 min_lim, max_lim});
                                         Number = "";
                                     }
                                 }
                             }
                         }
-                        // This is posted for every slot, including zero addresses, with x = i.
-                        // max1 is 31 here, so the bar maximum is 30, and p ends the run when x + 1
-                        // reaches 30, that is at slot 29.
+                        // This is posted for every slot, including zero addresses, with x = i. max1
+                        // is 31 here, so the bar maximum is 30, and show_progress ends the run when
+                        // x + 1 reaches 30, that is at slot 29.
                         this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { i });
                     }
                 }
@@ -2270,16 +2270,16 @@ namespace BIV
         private void Press()
         {
             int count_row = 0;
-            string m = "";
-            read_tabl4 = new ModBus_ReadAO_03();
-            int all = 16;
-            short[] txt_exa4 = new short[all];
+            string Status_sens = "";
+            read_limits = new ModBus_ReadAO_03();
+            int number_limits_reg = 16;
+            short[] limits_reg = new short[number_limits_reg];
             Byte min_lim = 0;
             Byte max_lim = 0;
             max1 = 0;
             if (flag_type_period == 0)
             {
-                string Email = Program.f1.text_address.Text;
+                string biv3 = Program.f1.text_address.Text;
                 flag_sel_device = 2;
                 short[] shtTxData_Port1 = new short[100];
                 int txLength_Port1 = 18;
@@ -2311,14 +2311,14 @@ namespace BIV
                         if (adres1 != 0)
                         {
                             shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
-                            txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
+                            limits_reg = read_limits.command_read_AO(adres1.ToString(), number_limits_reg, Program.f1.Text_port.Text);
 
                             //считывание min и max порогов из ModBus
-                            array[0] = txt_exa4[12];
-                            array[1] = txt_exa4[13];
+                            array[0] = limits_reg[12];
+                            array[1] = limits_reg[13];
                             min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                            array[0] = txt_exa4[14];
-                            array[1] = txt_exa4[15];
+                            array[0] = limits_reg[14];
+                            array[1] = limits_reg[15];
                             max = Convert.ToDouble(conv.arrayInt16_to_string(array));
 
                             // This uses the same type test as the pressure part of All: word 1
@@ -2341,10 +2341,10 @@ namespace BIV
                                 if (shtTxData_Port1[0] != 0)
                                 {
                                     j = j + 1;
-                                    short[] arr4 = new short[2];
-                                    arr4[0] = shtTxData_Port1[16];
-                                    arr4[1] = shtTxData_Port1[17];
-                                    double n = Convert.ToDouble(conv.arrayInt16_to_string(arr4));
+                                    short[] pair = new short[2];
+                                    pair[0] = shtTxData_Port1[16];
+                                    pair[1] = shtTxData_Port1[17];
+                                    double n = Convert.ToDouble(conv.arrayInt16_to_string(pair));
                                     n = Math.Round(n * 1000) / 1000;
 
                                     if (n <= min)
@@ -2367,35 +2367,35 @@ namespace BIV
                                     if (shtTxData_Port1[13] == 0)       //считывание статуса замера
                                     {
                                         Status = "Замер выполнен успешно";
-                                        m = "Выполнен";
+                                        Status_sens = "Выполнен";
                                     }
                                     else
                                     {
                                         if (shtTxData_Port1[13] == 1)
                                         {
                                             Status = "Превышение порога";
-                                            m = "Выполнен";
+                                            Status_sens = "Выполнен";
                                         }
                                         else
                                         {
                                             if (shtTxData_Port1[13] == 2)
                                             {
                                                 Status = "ПП не отвечает";
-                                                m = "Не выполнен";
+                                                Status_sens = "Не выполнен";
                                             }
                                             else
                                             {
                                                 if (shtTxData_Port1[13] == 3)
                                                 {
                                                     Status = "Ошибка данных";
-                                                    m = "Не выполнен";
+                                                    Status_sens = "Не выполнен";
                                                 }
                                                 else
                                                 {
                                                     if (shtTxData_Port1[13] == 4)
                                                     {
                                                         Status = "Отказ оборудования";
-                                                        m = "Не выполнен";
+                                                        Status_sens = "Не выполнен";
                                                     }
                                                 }
                                             }
@@ -2405,7 +2405,7 @@ namespace BIV
                                     
                                     string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                    string date_hour = System.DateTime.Now.ToLongTimeString();
+                                    string time = System.DateTime.Now.ToLongTimeString();
                                     string valS = n.ToString();
                                     string status_svaz = "";
                                     if ((shtTxData_Port1[3] & 3) < 2)
@@ -2431,7 +2431,7 @@ namespace BIV
                                     }
 
                                     this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { Number, shtTxData_Port1[0].ToString(), "Датчик давления", date,
-                                                date_hour, j.ToString(), valS + " кПа", Status, status_svaz, m, Email,
+                                                time, j.ToString(), valS + " кПа", Status, status_svaz, Status_sens, biv3,
                                                 min_lim, max_lim});
                                     Number = "";
                                 }
@@ -2439,8 +2439,8 @@ namespace BIV
                             // This is posted only for non-zero addresses, with step - 1, whatever
                             // their slots. With three devices, max1 is 3 and the maximum is 2. The
                             // posted values -1, 0 and 1 show as 0, 1 and 2, and the third ends the
-                            // run. With no non-zero address nothing is posted, p never runs and
-                            // export stays disabled.
+                            // run. With no non-zero address nothing is posted, show_progress never
+                            // runs and export stays disabled.
                             this.BeginInvoke(new MyDelegate_pb(pr_Bar), new object[] { step++ - 1 });
                         }
                     }
@@ -2453,10 +2453,10 @@ namespace BIV
         private void Shift()
         {
             int count_row = 0;
-            string m = "";
-            read_tabl4 = new ModBus_ReadAO_03();
-            int all = 16;
-            short[] txt_exa4 = new short[all];
+            string Status_sens = "";
+            read_limits = new ModBus_ReadAO_03();
+            int number_limits_reg = 16;
+            short[] limits_reg = new short[number_limits_reg];
             Byte min_lim = 0;
             Byte max_lim = 0;
             max1 = 0;
@@ -2464,7 +2464,7 @@ namespace BIV
             this.Invoke(new System.Threading.ThreadStart(() => progressBar.Maximum = 30));
             if (flag_type_period == 0)
             {
-                string Email = Program.f1.text_address.Text;
+                string biv3 = Program.f1.text_address.Text;
                 flag_sel_device = 3;
                 short[] shtTxData_Port1 = new short[100];
                 int txLength_Port1 = 41;
@@ -2492,14 +2492,14 @@ namespace BIV
                     if (adres1 != 0)
                     {
                         shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
-                        txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
+                        limits_reg = read_limits.command_read_AO(adres1.ToString(), number_limits_reg, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
-                        array[0] = txt_exa4[12];
-                        array[1] = txt_exa4[13];
+                        array[0] = limits_reg[12];
+                        array[1] = limits_reg[13];
                         min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                        array[0] = txt_exa4[14];
-                        array[1] = txt_exa4[15];
+                        array[0] = limits_reg[14];
+                        array[1] = limits_reg[15];
                         max = Convert.ToDouble(conv.arrayInt16_to_string(array));
 
                         // This uses the same type test as the level part of All: word 1 from 16 to
@@ -2524,10 +2524,10 @@ namespace BIV
                                 if (shtTxData_Port1[0] != 0)
                                 {
                                     j = j + 1;
-                                    short[] arr5 = new short[2];
-                                    arr5[0] = shtTxData_Port1[id];
-                                    arr5[1] = shtTxData_Port1[id + 1];
-                                    double n = Convert.ToDouble(conv.arrayInt16_to_string(arr5));
+                                    short[] pair = new short[2];
+                                    pair[0] = shtTxData_Port1[id];
+                                    pair[1] = shtTxData_Port1[id + 1];
+                                    double n = Convert.ToDouble(conv.arrayInt16_to_string(pair));
                                     n = Math.Round(n * 1000) / 1000;
 
                                     if (n <= min)
@@ -2602,61 +2602,61 @@ namespace BIV
 
                                     string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                    string date_hour = System.DateTime.Now.ToLongTimeString();
+                                    string time = System.DateTime.Now.ToLongTimeString();
                                     string valS = n.ToString();
-                                    m = "";
-                                    int num_pos = 0;
+                                    Status_sens = "";
+                                    int sens_stat = 0;
                                     // This uses the same packing as All: word 16 holds two bits
                                     // per positioner, and id 17, 19 and 21 select bits 0-1, 2-3
                                     // and 4-5 through the masks 3, 12 and 48 and shifts of 0, 2
                                     // and 4.
                                     if (id == 17)
                                     {
-                                        num_pos = shtTxData_Port1[16] & 3;
+                                        sens_stat = shtTxData_Port1[16] & 3;
                                     }
                                     else
                                     {
                                         if (id == 19)
                                         {
-                                            num_pos = (shtTxData_Port1[16] & 12) >> 2;
+                                            sens_stat = (shtTxData_Port1[16] & 12) >> 2;
                                         }
                                         else
                                         {
                                             if (id == 21)
                                             {
-                                                num_pos = (shtTxData_Port1[16] & 48) >> 4;
+                                                sens_stat = (shtTxData_Port1[16] & 48) >> 4;
                                             }
                                         }
 
 
                                     }
-                                    if (num_pos == 0)
+                                    if (sens_stat == 0)
                                     {
-                                        m = "Позиционер не был найден или замер не производился";
+                                        Status_sens = "Позиционер не был найден или замер не производился";
                                     }
                                     else
                                     {
-                                        if (num_pos == 1)
+                                        if (sens_stat == 1)
                                         {
-                                            m = "Позиционер найден, сигнал получен";
+                                            Status_sens = "Позиционер найден, сигнал получен";
                                         }
                                         else
                                         {
-                                            if (num_pos == 2)
+                                            if (sens_stat == 2)
                                             {
-                                                m = "Нет сигнала от позиционера";
+                                                Status_sens = "Нет сигнала от позиционера";
                                             }
                                             else
                                             {
-                                                if (num_pos == 3)
+                                                if (sens_stat == 3)
                                                 {
-                                                    m = "Сигнал сильно зашумлен";
+                                                    Status_sens = "Сигнал сильно зашумлен";
                                                 }
                                             }
                                         }
                                     }
                                     this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { Number, shtTxData_Port1[0].ToString(), "Датчик уровня", date,
-                                                date_hour, j.ToString(), valS + " м", Status, status_svaz, m, Email, min_lim, max_lim});
+                                                time, j.ToString(), valS + " м", Status, status_svaz, Status_sens, biv3, min_lim, max_lim});
                                     Number = "";
                                 }
                             }
@@ -2680,14 +2680,14 @@ namespace BIV
             int count_row = 0;
             byte min_lim = 0;
             byte max_lim = 0;
-            ModBus_ReadAO_03 read_tabl4 = new ModBus_ReadAO_03();
-            int all = 16;
-            short[] txt_exa4 = new short[all];
+            ModBus_ReadAO_03 read_limits = new ModBus_ReadAO_03();
+            int number_limits_reg = 16;
+            short[] limits_reg = new short[number_limits_reg];
             max1 = 0;
             this.Invoke(new System.Threading.ThreadStart(() => progressBar.Maximum = 30));
             if (flag_type_period == 0)
             {
-                string Email = Program.f1.text_address.Text;
+                string biv3 = Program.f1.text_address.Text;
                 flag_sel_device = 1;
                 short[] shtTxData_Port1 = new short[84];
                 int txLength_Port1 = 84;
@@ -2716,14 +2716,14 @@ namespace BIV
                     if (adres1 != 0)
                     {
                         shtTxData_Port1 = read_byte.command_read_byte(adres1, port_name, txLength_Port1);
-                        txt_exa4 = read_tabl4.command_read_AO(adres1.ToString(), all, Program.f1.Text_port.Text);
+                        limits_reg = read_limits.command_read_AO(adres1.ToString(), number_limits_reg, Program.f1.Text_port.Text);
 
                         //считывание min и max порогов из ModBus
-                        array[0] = txt_exa4[12];
-                        array[1] = txt_exa4[13];
+                        array[0] = limits_reg[12];
+                        array[1] = limits_reg[13];
                         min = Convert.ToDouble(conv.arrayInt16_to_string(array));
-                        array[0] = txt_exa4[14];
-                        array[1] = txt_exa4[15];
+                        array[0] = limits_reg[14];
+                        array[1] = limits_reg[15];
                         max = Convert.ToDouble(conv.arrayInt16_to_string(array));
 
                         // This uses the same type test as the temperature part of All: word 1 from
@@ -2753,10 +2753,10 @@ namespace BIV
                                 if (shtTxData_Port1[0] != 0)
                                 {
                                     j = j + 1;
-                                    short[] arr6 = new short[2];
-                                    arr6[0] = shtTxData_Port1[id];
-                                    arr6[1] = shtTxData_Port1[id + 1];
-                                    double n = Convert.ToDouble(conv.arrayInt16_to_string(arr6));
+                                    short[] pair = new short[2];
+                                    pair[0] = shtTxData_Port1[id];
+                                    pair[1] = shtTxData_Port1[id + 1];
+                                    double n = Convert.ToDouble(conv.arrayInt16_to_string(pair));
                                     n = Math.Round(n * 1000) / 1000;
                                      
                                     if (n <= min)
@@ -2826,7 +2826,7 @@ namespace BIV
                                     Console.WriteLine("Porog = " + shtTxData_Port1[13]);
                                     string date = System.DateTime.Now.ToString("yyyy-MM-dd");
 
-                                    string date_hour = System.DateTime.Now.ToLongTimeString();
+                                    string time = System.DateTime.Now.ToLongTimeString();
                                     string valS = n.ToString();
 
                                     string status_svaz = "";
@@ -2848,7 +2848,7 @@ namespace BIV
                                             }
                                         }
                                     }
-                                    string m_adres = "";
+                                    string Status_sens = "";
                                     if (id == 20)
                                     {
                                         f = shtTxData_Port1[16] & 1;
@@ -3075,16 +3075,16 @@ namespace BIV
                                     // "not measured" and "measured successfully".
                                     if (f == 0)
                                     {
-                                        m_adres = "температура не былы измерена";
+                                        Status_sens = "температура не былы измерена";
                                     }
                                     else
                                     {
-                                        m_adres = "температура измерена успешно";
+                                        Status_sens = "температура измерена успешно";
                                     }
                                     f = 0;
 
                                     this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] { Number, shtTxData_Port1[0].ToString(), "Датчик температуры", date,
-                                                date_hour, j.ToString(), valS + " C", Status, status_svaz, m_adres, Email,
+                                                time, j.ToString(), valS + " C", Status, status_svaz, Status_sens, biv3,
                                                 min_lim, max_lim});
                                     Number = "";
                                 }
@@ -3168,15 +3168,15 @@ namespace BIV
             }
         }
             //************************************************
-            private bool p(int x)
+            private bool show_progress(int x)
         {
 
-            // p runs on the UI thread, because its only caller pr_Bar is reached through
+            // show_progress runs on the UI thread, because its only caller pr_Bar is reached through
             // BeginInvoke, so the Invoke below executes inline. The bar shows x + 1. The run
             // counts as finished when that value equals max1 - 1; the label and bar are then
             // hidden, k and max1 are reset and export is enabled.
             progressBar.Visible = true;
-            lab_seerch.Visible = true;
+            lab_search.Visible = true;
             bool flag = false;
             try
             {
@@ -3198,7 +3198,7 @@ namespace BIV
                     if (progressBar.Value == max1 - 1)
                     {
                         x = 0;
-                        lab_seerch.Visible = false;
+                        lab_search.Visible = false;
                         but_reports.Enabled = false;
                         // k is reset only here. The live polls and the pressure and level parts of
                         // the combined archive report keep counting from its current value until a
@@ -3224,11 +3224,11 @@ namespace BIV
         //********************************************************
         private void pr_Bar(int x)
         {
-            // The maximum is max1 - 1 because p shows x + 1 and ends the run when the value equals
-            // max1 - 1. With max1 = 31 in All, the maximum is 30 and the run ends on the call with
-            // x = 29.
+            // The maximum is max1 - 1 because show_progress shows x + 1 and ends the run when the
+            // value equals max1 - 1. With max1 = 31 in All, the maximum is 30 and the run ends on
+            // the call with x = 29.
             progressBar.Maximum = max1 - 1;
-            p(x);
+            show_progress(x);
            
         }
 

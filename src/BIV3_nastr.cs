@@ -77,7 +77,7 @@ namespace BIV
 
             maskedTextBox_day.Text = sd[9].ToString("D2");
             maskedTextBox_mon.Text = sd[10].ToString("D2");
-            maskedTextBox_yar.Text = sd[11].ToString("D2");
+            maskedTextBox_year.Text = sd[11].ToString("D2");
 
             // Values of 7 or more are copied to numericUpDown1, whose minimum is 7. A smaller
             // value leaves the box at its current value.
@@ -163,16 +163,16 @@ namespace BIV
             // While one digit is typed the box may read "1_", which does not parse, so nothing is
             // stored. Values from 24 up clear the box, and a two-digit valid hour typed in the box
             // moves focus to minutes.
-            bool parsed = Int32.TryParse(maskedTextBox_hour.Text, out int hur_biv3);
+            bool parsed = Int32.TryParse(maskedTextBox_hour.Text, out int hour_biv3);
             
-            if (parsed && (maskedTextBox_hour.Text.Length >= 2) && (hur_biv3 < 24))
+            if (parsed && (maskedTextBox_hour.Text.Length >= 2) && (hour_biv3 < 24))
             {
                 // This change lives in sd only until the next tick replaces the array with a fresh
                 // read.
-                sd[6] = Convert.ToInt16(hur_biv3);//час работы
+                sd[6] = Convert.ToInt16(hour_biv3);//час работы
                 if (maskedTextBox_hour.Focused) maskedTextBox_min.Focus();//переход в следующее положение - минуты
             }
-            if ((hur_biv3 < 0) || (hur_biv3 > 23))
+            if ((hour_biv3 < 0) || (hour_biv3 > 23))
             {
                 maskedTextBox_hour.Clear();//вернуть в прежнее состояние при ошибке
             }
@@ -233,7 +233,7 @@ namespace BIV
             if (parsed && (maskedTextBox_mon.Text.Length >= 2) && (mon_biv3 < 13))
             {
                 sd[10] = Convert.ToInt16(mon_biv3);//месяц
-                if (maskedTextBox_mon.Focused) maskedTextBox_yar.Focus();//переход в следующее положение - год
+                if (maskedTextBox_mon.Focused) maskedTextBox_year.Focus();//переход в следующее положение - год
             }
             if ((mon_biv3 < 0) || (mon_biv3 > 12))
             {
@@ -242,17 +242,17 @@ namespace BIV
         }
 
         /// <summary>Изменение года</summary>
-        private void maskedTextBox_yar_TextChanged(object sender, EventArgs e)
+        private void maskedTextBox_year_TextChanged(object sender, EventArgs e)
         {
-            bool parsed = Int32.TryParse(maskedTextBox_yar.Text, out int yar_biv3);
+            bool parsed = Int32.TryParse(maskedTextBox_year.Text, out int year_biv3);
 
-            if (parsed && (maskedTextBox_yar.Text.Length >= 2) && (yar_biv3 < 100))
+            if (parsed && (maskedTextBox_year.Text.Length >= 2) && (year_biv3 < 100))
             {
-                sd[11] = Convert.ToInt16(yar_biv3);//год
+                sd[11] = Convert.ToInt16(year_biv3);//год
             }
-            if ((yar_biv3 < 0) || (yar_biv3 > 99))
+            if ((year_biv3 < 0) || (year_biv3 > 99))
             {
-                maskedTextBox_yar.Clear();//вернуть в прежнее состояние при ошибке
+                maskedTextBox_year.Clear();//вернуть в прежнее состояние при ошибке
             }
         }
 
@@ -285,7 +285,7 @@ namespace BIV
 
             maskedTextBox_day.Text = sd[9].ToString("D2");
             maskedTextBox_mon.Text = sd[10].ToString("D2");
-            maskedTextBox_yar.Text = sd[11].ToString("D2");
+            maskedTextBox_year.Text = sd[11].ToString("D2");
 
             // At this point sd[6] to sd[11] hold the PC's hour, minute, second, day, month and
             // two-digit year.
@@ -327,7 +327,7 @@ namespace BIV
 
             maskedTextBox_day.Text = sd[9].ToString("D2");
             maskedTextBox_mon.Text = sd[10].ToString("D2");
-            maskedTextBox_yar.Text = sd[11].ToString("D2");
+            maskedTextBox_year.Text = sd[11].ToString("D2");
 
             txt_propusk.Text = sd[4].ToString();
 
@@ -385,7 +385,7 @@ namespace BIV
 
             maskedTextBox_day.Text = sd[9].ToString("D2");
             maskedTextBox_mon.Text = sd[10].ToString("D2");
-            maskedTextBox_yar.Text = sd[11].ToString("D2");
+            maskedTextBox_year.Text = sd[11].ToString("D2");
 
             write_10.write_10_array_biv3(id_str, sd, 6, 6, 6);
             System.Threading.Thread.Sleep(500);
@@ -492,7 +492,7 @@ namespace BIV
         private MaskedTextBox maskedTextBox_sec;
         private MaskedTextBox maskedTextBox_min;
         private MaskedTextBox maskedTextBox_hour;
-        private MaskedTextBox maskedTextBox_yar;
+        private MaskedTextBox maskedTextBox_year;
         private MaskedTextBox maskedTextBox_mon;
         private MaskedTextBox maskedTextBox_day;
         private MenuStrip menuStrip1;
@@ -526,7 +526,7 @@ namespace BIV
             groupBox1 = new GroupBox();
             label1 = new Label();
             txt_propusk = new TextBox();
-            maskedTextBox_yar = new MaskedTextBox();
+            maskedTextBox_year = new MaskedTextBox();
             maskedTextBox_mon = new MaskedTextBox();
             maskedTextBox_day = new MaskedTextBox();
             maskedTextBox_sec = new MaskedTextBox();
@@ -568,7 +568,7 @@ namespace BIV
             groupBox1.BackColor = Color.LightGray;
             groupBox1.Controls.Add(label1);
             groupBox1.Controls.Add(txt_propusk);
-            groupBox1.Controls.Add(maskedTextBox_yar);
+            groupBox1.Controls.Add(maskedTextBox_year);
             groupBox1.Controls.Add(maskedTextBox_mon);
             groupBox1.Controls.Add(maskedTextBox_day);
             groupBox1.Controls.Add(maskedTextBox_sec);
@@ -612,15 +612,15 @@ namespace BIV
             txt_propusk.TabIndex = 23;
             txt_propusk.TextAlign = HorizontalAlignment.Center;
 
-            // maskedTextBox_yar
-            maskedTextBox_yar.Font = fontRegular;
-            maskedTextBox_yar.Location = new Point(265, 235);
-            maskedTextBox_yar.Mask = "00";
-            maskedTextBox_yar.Name = "maskedTextBox_yar";
-            maskedTextBox_yar.Size = new Size(33, 26);
-            maskedTextBox_yar.TabIndex = 22;
-            maskedTextBox_yar.TextAlign = HorizontalAlignment.Center;
-            maskedTextBox_yar.TextChanged += new EventHandler(maskedTextBox_yar_TextChanged);
+            // maskedTextBox_year
+            maskedTextBox_year.Font = fontRegular;
+            maskedTextBox_year.Location = new Point(265, 235);
+            maskedTextBox_year.Mask = "00";
+            maskedTextBox_year.Name = "maskedTextBox_year";
+            maskedTextBox_year.Size = new Size(33, 26);
+            maskedTextBox_year.TabIndex = 22;
+            maskedTextBox_year.TextAlign = HorizontalAlignment.Center;
+            maskedTextBox_year.TextChanged += new EventHandler(maskedTextBox_year_TextChanged);
 
             // maskedTextBox_mon
             maskedTextBox_mon.Font = fontRegular;

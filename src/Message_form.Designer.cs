@@ -17,7 +17,7 @@ namespace BIV
         {
             this.but_Ok = new System.Windows.Forms.Button();
             this.but_No = new System.Windows.Forms.Button();
-            this.lab_messege = new System.Windows.Forms.Label();
+            this.lab_message = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // but_Ok
@@ -42,23 +42,23 @@ namespace BIV
             this.but_No.UseVisualStyleBackColor = true;
             this.but_No.Click += new System.EventHandler(this.but_No_Click);
             // 
-            // lab_messege
+            // lab_message
             // 
-            this.lab_messege.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.lab_messege.ForeColor = System.Drawing.Color.Red;
-            this.lab_messege.Location = new System.Drawing.Point(27, 28);
-            this.lab_messege.Name = "lab_messege";
-            this.lab_messege.Size = new System.Drawing.Size(200, 60);
-            this.lab_messege.TabIndex = 2;
-            this.lab_messege.Text = "Вы хотите зарегистрировать этот порт как ModBus?";
-            this.lab_messege.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.lab_message.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.lab_message.ForeColor = System.Drawing.Color.Red;
+            this.lab_message.Location = new System.Drawing.Point(27, 28);
+            this.lab_message.Name = "lab_message";
+            this.lab_message.Size = new System.Drawing.Size(200, 60);
+            this.lab_message.TabIndex = 2;
+            this.lab_message.Text = "Вы хотите зарегистрировать этот порт как ModBus?";
+            this.lab_message.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // Message_form
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(259, 182);
             this.ControlBox = false;
-            this.Controls.Add(this.lab_messege);
+            this.Controls.Add(this.lab_message);
             this.Controls.Add(this.but_No);
             this.Controls.Add(this.but_Ok);
             this.MaximizeBox = false;
@@ -75,6 +75,6 @@ namespace BIV
 
         private System.Windows.Forms.Button but_Ok;
         private System.Windows.Forms.Button but_No;
-        private System.Windows.Forms.Label lab_messege;
+        private System.Windows.Forms.Label lab_message;
     }
 }

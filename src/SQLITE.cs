@@ -24,14 +24,14 @@ namespace BIV
 
 
         /* Записываем массив в базу */
-        public void write_massiv(int Table_name, short[] arr, string date, string time, string id)
+        public void write_massiv(int table_kind, short[] arr, string date, string time, string id)
         {
 
-            // Each call opens its own connection to the file at the root of drive C. Table_name 1
+            // Each call opens its own connection to the file at the root of drive C. table_kind 1
             // to 5 picks the target table, and arr must be long enough for that table: at least 44
             // elements for 1, 21 for 2, 18 for 3, 84 for 4 and 42 for 5. A shorter array throws
             // IndexOutOfRangeException, which the SQLiteException handler below does not catch.
-            convertacion conv_fath = new convertacion();
+            convertacion conv = new convertacion();
             m_sqlCmd = new SQLiteCommand();
             // The doubled backslashes in the literal give "C:\\BIV3_sqlite.db", which Windows
             // reads as the same file as a single separator would.
@@ -44,7 +44,7 @@ namespace BIV
             {
                 // Values are matched to the column list by position only, so adding or moving a
                 // column means shifting every arr index after it.
-                if (Table_name == 1)
+                if (table_kind == 1)
                 {
                     // Three registers become a clock-style text, e.g. 9, 5, 3 gives "09:05:03". D2
                     // pads to at least two digits; a negative register keeps its minus sign.
@@ -79,7 +79,7 @@ namespace BIV
                 }
 
                 /* РЕГИСТРАТОР КЛИМАТА */
-                if (Table_name == 2)
+                if (table_kind == 2)
                 {
                     m_sqlCmd.CommandText = "INSERT INTO BIV_3_table_2('number','command_reg','command_prev','plan_sens','cur_time','cur_date','number_no_connect','interval','div_mess','control_amp','min_border','max_border')" 
                         + "values(@id,'" + arr[0].ToString() + "','" + arr[4].ToString() + "', '" + arr[5].ToString() 
@@ -94,25 +94,25 @@ namespace BIV
                     m_sqlCmd.ExecuteNonQuery();
                 }
 
-                if (Table_name == 3)
+                if (table_kind == 3)
                 {
                     // Registers 16 and 17 form one two-register value. Their order in the pair is
                     // what arrayInt16_to_string expects, so swapping them changes the number.
-                    short[] value_arr_1 = new short[2];
-                    value_arr_1[0] = arr[16];
-                    value_arr_1[1] = arr[17];
-                    double value3_2 = Convert.ToDouble(conv_fath.arrayInt16_to_string(value_arr_1));
+                    short[] pair = new short[2];
+                    pair[0] = arr[16];
+                    pair[1] = arr[17];
+                    double value = Convert.ToDouble(conv.arrayInt16_to_string(pair));
                     // Rounds to three decimals, e.g. 12.34567 becomes 12.346. The result is
                     // written with the current culture too, so the stored text may use a comma.
-                    value3_2 = Math.Round(value3_2 * 1000) / 1000;
-                    string value3_1 = value3_2.ToString();
+                    value = Math.Round(value * 1000) / 1000;
+                    string value_press = value.ToString();
                     string mess_time_prev = arr[7].ToString("D2") + ":" + arr[8].ToString("D2") + ":" + arr[9].ToString("D2");
                     string mess_time_next = arr[10].ToString("D2") + ":" + arr[11].ToString("D2") + ":" + arr[12].ToString("D2");
 
                     /* Таблица Давления */
                     m_sqlCmd.CommandText = "INSERT INTO BIV_2_table_3_PRESS('number','address_BIV2','type_pp','versia_po','status_svazi','number_no_connect','status_pp','ed_mess','mess_time_prev','mess_time_next','status','rezerv_1','rezerv_2','value_press','c_date','c_time')" 
                         + "values(@id,'" + arr[0].ToString() + "','" + arr[1].ToString() + "', '" + arr[2].ToString() + "','" + arr[3].ToString() + "' ,'" + arr[4].ToString() + "','" 
-                        + arr[5].ToString() + "','" + arr[6].ToString() + "','" + mess_time_prev + "','" + mess_time_next + "','" + arr[13].ToString() + "',' 0 ', ' 0 ','" + value3_1 + "', @date, @time)";
+                        + arr[5].ToString() + "','" + arr[6].ToString() + "','" + mess_time_prev + "','" + mess_time_next + "','" + arr[13].ToString() + "',' 0 ', ' 0 ','" + value_press + "', @date, @time)";
                     m_sqlCmd.Parameters.AddWithValue("@id", id ?? "");
                     m_sqlCmd.Parameters.AddWithValue("@date", date ?? "");
                     m_sqlCmd.Parameters.AddWithValue("@time", time ?? "");
@@ -124,34 +124,34 @@ namespace BIV
                     }
                 }              
 
-                if (Table_name == 4)
+                if (table_kind == 4)
                 {
                     /* Заполняем массив температурами */
-                    double value5_2 = 0;
+                    double value = 0;
                     // key counts the converted pairs and ends at 32, one per temperature column.
                     int key = 0;
-                    short[] value_temp_arr = new short[2];
-                    String[] value_temp_all = new String[32];
+                    short[] pair = new short[2];
+                    String[] temper_points = new String[32];
                     // Steps over registers 20 to 83 in pairs, e.g. i = 20 reads arr[20] and
                     // arr[21] into temper_point_1, and i = 82 reads arr[82] and arr[83] into
                     // temper_point_32.
                     for (int i = 20; i < 84; i += 2)
                     {
-                        value_temp_arr[0] = arr[i];
-                        value_temp_arr[1] = arr[i + 1];
+                        pair[0] = arr[i];
+                        pair[1] = arr[i + 1];
 
-                        value5_2 = Convert.ToDouble(conv_fath.arrayInt16_to_string(value_temp_arr));
-                        value5_2 = Math.Round(value5_2 * 1000) / 1000;
-                        value_temp_all[key] = value5_2.ToString();
+                        value = Convert.ToDouble(conv.arrayInt16_to_string(pair));
+                        value = Math.Round(value * 1000) / 1000;
+                        temper_points[key] = value.ToString();
                         key++;
                     }
                     // Registers 18 and 19 hold the value stored as average_temper. It is read
                     // after the loop but written before the 32 points.
-                    value_temp_arr[0] = arr[18];
-                    value_temp_arr[1] = arr[19];
-                    value5_2 = Convert.ToDouble(conv_fath.arrayInt16_to_string(value_temp_arr));
-                    value5_2 = Math.Round(value5_2 * 1000) / 1000;
-                    string value5_3 = value5_2.ToString();
+                    pair[0] = arr[18];
+                    pair[1] = arr[19];
+                    value = Convert.ToDouble(conv.arrayInt16_to_string(pair));
+                    value = Math.Round(value * 1000) / 1000;
+                    string average_temper = value.ToString();
 
                     string mess_time_prev = arr[7].ToString("D2") + ":" + arr[8].ToString("D2") + ":" + arr[9].ToString("D2");
                     string mess_time_next = arr[10].ToString("D2") + ":" + arr[11].ToString("D2") + ":" + arr[12].ToString("D2");
@@ -160,14 +160,14 @@ namespace BIV
                     m_sqlCmd.CommandText = "INSERT INTO BIV_2_table_3_TEMPER('number','address_BIV2','type_pp','versia_po','status_svazi','number_no_connect','status_pp','ed_mess','mess_time_prev','mess_time_next','status','rezerv','number_point_mess','status_mess_16_prev','status_mess_16_next','average_temper','temper_point_1','temper_point_2','temper_point_3','temper_point_4','temper_point_5','temper_point_6','temper_point_7','temper_point_8','temper_point_9','temper_point_10','temper_point_11','temper_point_12','temper_point_13','temper_point_14','temper_point_15','temper_point_16','temper_point_17','temper_point_18','temper_point_19','temper_point_20','temper_point_21','temper_point_22','temper_point_23','temper_point_24','temper_point_25','temper_point_26','temper_point_27','temper_point_28','temper_point_29','temper_point_30','temper_point_31','temper_point_32','c_date','c_time')"
                     + "values(@id,'" + arr[0].ToString() + "','" + arr[1].ToString() + "', '" + arr[2].ToString() + "','" + arr[3].ToString() + "', '" + arr[4].ToString() + "','" + arr[5].ToString() + "','" + arr[6].ToString() + "', '" 
                     + mess_time_prev + "','" + mess_time_next + "','" + arr[13].ToString() + "',' 0 ','" + arr[15].ToString() + "','" + arr[16].ToString() + "','" + arr[17].ToString() + "','" 
-                    + value5_3 + "','" + value_temp_all[0] + "','" + value_temp_all[1] + "','" + value_temp_all[2] + "','" + value_temp_all[3] + "','" 
-                    + value_temp_all[4] + "','" + value_temp_all[5] + "','" + value_temp_all[6] + "','" + value_temp_all[7] + "','" 
-                    + value_temp_all[8] + "','" + value_temp_all[9] + "','" + value_temp_all[10] + "','" + value_temp_all[11] + "','" 
-                    + value_temp_all[12] + "','" + value_temp_all[13] + "','" + value_temp_all[14] + "','" + value_temp_all[15] + "','" 
-                    + value_temp_all[16] + "','" + value_temp_all[17] + "','" + value_temp_all[18] + "','" + value_temp_all[19] + "','" 
-                    + value_temp_all[20] + "','" + value_temp_all[21] + "','" + value_temp_all[22] + "','" + value_temp_all[23] + "','" 
-                    + value_temp_all[24] + "','" + value_temp_all[25] + "','" + value_temp_all[26] + "','" + value_temp_all[27] + "','" 
-                    + value_temp_all[28] + "','" + value_temp_all[29] + "','" + value_temp_all[30] + "','" + value_temp_all[31] + "',"
+                    + average_temper + "','" + temper_points[0] + "','" + temper_points[1] + "','" + temper_points[2] + "','" + temper_points[3] + "','" 
+                    + temper_points[4] + "','" + temper_points[5] + "','" + temper_points[6] + "','" + temper_points[7] + "','" 
+                    + temper_points[8] + "','" + temper_points[9] + "','" + temper_points[10] + "','" + temper_points[11] + "','" 
+                    + temper_points[12] + "','" + temper_points[13] + "','" + temper_points[14] + "','" + temper_points[15] + "','" 
+                    + temper_points[16] + "','" + temper_points[17] + "','" + temper_points[18] + "','" + temper_points[19] + "','" 
+                    + temper_points[20] + "','" + temper_points[21] + "','" + temper_points[22] + "','" + temper_points[23] + "','" 
+                    + temper_points[24] + "','" + temper_points[25] + "','" + temper_points[26] + "','" + temper_points[27] + "','" 
+                    + temper_points[28] + "','" + temper_points[29] + "','" + temper_points[30] + "','" + temper_points[31] + "',"
                     + "@date, @time)";
                     m_sqlCmd.Parameters.AddWithValue("@id", id ?? "");
                     m_sqlCmd.Parameters.AddWithValue("@date", date ?? "");
@@ -181,51 +181,51 @@ namespace BIV
                 }
 
                 /* Таблица Сдвигов */
-                if (Table_name == 5)
+                if (table_kind == 5)
                 {                   
                     // One two-element buffer is reused for every pair, so each value must be
                     // converted before the buffer is refilled.
-                    double value7_2 = 0;
-                    short[] value7_3 = new short[2];
+                    double value = 0;
+                    short[] pair = new short[2];
 
                     // The three level values (registers 17 and 18, 19 and 20, 21 and 22) are
                     // parsed and rounded to three decimals like the pressure value.
-                    value7_3[0] = arr[17];
-                    value7_3[1] = arr[18];
-                    value7_2 = Convert.ToDouble(conv_fath.arrayInt16_to_string(value7_3));
-                    value7_2 = Math.Round(value7_2 * 1000) / 1000;
-                    var value7_4 = value7_2.ToString();
+                    pair[0] = arr[17];
+                    pair[1] = arr[18];
+                    value = Convert.ToDouble(conv.arrayInt16_to_string(pair));
+                    value = Math.Round(value * 1000) / 1000;
+                    var level_1 = value.ToString();
 
-                    value7_3 [ 0 ] = arr [ 19 ];
-                    value7_3 [ 1 ] = arr [ 20 ];
-                    value7_2 = Convert.ToDouble(conv_fath.arrayInt16_to_string(value7_3));
-                    value7_2 = Math.Round(value7_2 * 1000) / 1000;
-                    var value7_5 = value7_2.ToString();
+                    pair [ 0 ] = arr [ 19 ];
+                    pair [ 1 ] = arr [ 20 ];
+                    value = Convert.ToDouble(conv.arrayInt16_to_string(pair));
+                    value = Math.Round(value * 1000) / 1000;
+                    var level_2 = value.ToString();
 
-                    value7_3[0] = arr[21];
-                    value7_3[1] = arr[22];
-                    value7_2 = Convert.ToDouble(conv_fath.arrayInt16_to_string(value7_3));
-                    value7_2 = Math.Round(value7_2 * 1000) / 1000;
-                    var value7_6 = value7_2.ToString();
+                    pair[0] = arr[21];
+                    pair[1] = arr[22];
+                    value = Convert.ToDouble(conv.arrayInt16_to_string(pair));
+                    value = Math.Round(value * 1000) / 1000;
+                    var level_3 = value.ToString();
 
                     // The base and three shift values (registers 27 to 34) are stored as the
                     // converter's text, without parsing or rounding, so their format differs from
                     // the levels.
-                    value7_3[0] = arr[27];
-                    value7_3[1] = arr[28];
-                    var value7_7 = conv_fath.arrayInt16_to_string(value7_3);
+                    pair[0] = arr[27];
+                    pair[1] = arr[28];
+                    var basa = conv.arrayInt16_to_string(pair);
 
-                    value7_3[0] = arr[29];
-                    value7_3[1] = arr[30];
-                    var value7_8 = conv_fath.arrayInt16_to_string(value7_3);
+                    pair[0] = arr[29];
+                    pair[1] = arr[30];
+                    var shift_1 = conv.arrayInt16_to_string(pair);
 
-                    value7_3[0] = arr[31];
-                    value7_3[1] = arr[32];
-                    var value7_9 = conv_fath.arrayInt16_to_string(value7_3);
+                    pair[0] = arr[31];
+                    pair[1] = arr[32];
+                    var shift_2 = conv.arrayInt16_to_string(pair);
 
-                    value7_3[0] = arr[33];
-                    value7_3[1] = arr[34];
-                    var value7_10 = conv_fath.arrayInt16_to_string(value7_3);
+                    pair[0] = arr[33];
+                    pair[1] = arr[34];
+                    var shift_3 = conv.arrayInt16_to_string(pair);
 
                     string mess_time_prev = arr[7].ToString("D2") + ":" + arr[8].ToString("D2") + ":" + arr[9].ToString("D2");
                     string mess_time_next = arr[10].ToString("D2") + ":" + arr[11].ToString("D2") + ":" + arr[12].ToString("D2");
@@ -234,9 +234,9 @@ namespace BIV
                     m_sqlCmd.CommandText = "INSERT INTO BIV_2_table_3_SHIFT('number','address_BIV2','type_pp','versia_po','status_svazi','number_no_connect','status_pp','ed_mess','mess_time_prev','mess_time_next','status','rezerv_1','number_popl','status_plp','level_1','level_2','level_3','rezerv_2','rezerv_3','rezerv_4','rezerv_5','basa','shift_1','shift_2','shift_3','rezerv_6','rezerv_7','rezerv_8','rezerv_9','rezerv_10','rezerv_11','kolvo_poplavok','c_date','c_time')"
                         + "values(@id,'" + arr[0].ToString() + "','" + arr[1].ToString() + "', '" + arr[2].ToString() + "','" + arr[3].ToString() + "' ,'"
                         + arr[4].ToString() + "','" + arr[5].ToString() + "','" + arr[6].ToString() + "', '" + mess_time_prev + "','" + mess_time_next + "','"
-                        + arr[13].ToString() + "','" + arr[14].ToString() + "','" + arr[15].ToString() + "','" + arr[16].ToString() + "','" + value7_4 + "','"
-                        + value7_5 + "','" + value7_6 + "','" + arr[23].ToString() + "','" + arr[24].ToString() + "','" + arr[25].ToString() + "','"
-                        + arr[26].ToString() + "','" + value7_7 + "','" + value7_8 + "','" + value7_9 + "','" + value7_10 + "','" + arr[35].ToString() + "','"
+                        + arr[13].ToString() + "','" + arr[14].ToString() + "','" + arr[15].ToString() + "','" + arr[16].ToString() + "','" + level_1 + "','"
+                        + level_2 + "','" + level_3 + "','" + arr[23].ToString() + "','" + arr[24].ToString() + "','" + arr[25].ToString() + "','"
+                        + arr[26].ToString() + "','" + basa + "','" + shift_1 + "','" + shift_2 + "','" + shift_3 + "','" + arr[35].ToString() + "','"
                         + arr[36].ToString() + "','" + arr[37].ToString() + "','" + arr[38].ToString() + "', '" + arr[39].ToString() + "','" + arr[40].ToString() + "','"
                         + arr[41].ToString() + "',@date,@time)";
                     m_sqlCmd.Parameters.AddWithValue("@id", id ?? "");

@@ -60,7 +60,7 @@ namespace BIV.Tests
             // a box that holds one digit on the way stores nothing.
             ui.Run(() =>
             {
-                foreach (var box in new[] { "hour:1", "hour:10", "min:20", "sec:30", "day:05", "mon:06", "yar:30" })
+                foreach (var box in new[] { "hour:1", "hour:10", "min:20", "sec:30", "day:05", "mon:06", "year:30" })
                     Ui.Find(window, "maskedTextBox_" + box.Split(':')[0]).Text = box.Split(':')[1];
                 ((Button)Ui.Find(window, "but_save_biv3")).PerformClick();
             });

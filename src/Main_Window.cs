@@ -618,7 +618,7 @@ namespace BIV
                         {
                             massiv_biv3 = rd_04.command_read(text_address.Text);
                         }
-                        ));                                                             //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                        ));                                                             //Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
                     }
                     catch (Exception ex)
                     {
@@ -644,7 +644,7 @@ namespace BIV
                     }
                     // Hub registers 12..42 hold the Modbus addresses of up to 31 sensors. A 0
                     // marks an empty slot, and the polling and table loops skip it.
-                    adr_massiv[i] = massiv_biv3[i + 12];           //2.	Определения наличия активных ModBUS датчиков BIV2x (сохранблеиме в массив)   
+                    adr_massiv[i] = massiv_biv3[i + 12];           //Определения наличия активных ModBUS датчиков BIV2x (сохранблеиме в массив)   
                 }
                 //Получения и обработка даты и времени
                 current_date_biv3 = "20" + massiv_biv3[11].ToString("D2") + "-" + massiv_biv3[10].ToString("D2") + "-" + massiv_biv3[9].ToString("D2");
@@ -674,12 +674,12 @@ namespace BIV
 
                         if (adr_massiv[i] != 0)
                         {                         
-                            try //3.	Определения типа каждого  из активных Modbus   датчика BIV2x по входным регистрам (0х04) BIVx3  по его адресу 
+                            try //Определения типа каждого  из активных Modbus   датчика BIV2x по входным регистрам (0х04) BIVx3  по его адресу 
                             {//Данные массива 14 из массива Input Register (0х04)
                                 // The short read serves only to get the type code in mas_tmp[1];
                                 // the length of the next read depends on it.
                                 mas_tmp = rd_byte_04.command_read_byte(adr_massiv[i], PortName, 2); //
-                                Thread.Sleep(time_04);                                                             //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                                Thread.Sleep(time_04);
                             }
                             catch (ModbusException ex)
                             {
@@ -694,19 +694,20 @@ namespace BIV
                             {
                                 // The type code is in mas_tmp[1]: 0x10..0x1F level, 0x20..0x2F
                                 // temperature, 0x30..0x3F pressure. number_reg is the register count
-                                // for the step 5 read, and it also picks which matrix is stored.
+                                // for the read of massiv_biv2 below, and it also picks which matrix is
+                                // stored.
                                 number_reg = 41;
                                 try
                                 {
                                     mas_tmp = rd_byte_04.command_read_byte(adr_massiv[i], PortName, 41);
-                                    Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                                    Thread.Sleep(time_04);
                                 }
                                 catch(ModbusException ex)
                                 {
                                     Console.WriteLine("Ошибка");
                                     Console.WriteLine("Modbus_2: " + ex.Message);
                                 }                                
-                                /////4.Определения номинальных значений уставок  для найденного БИВ2x (0х04) BIVx3
+                                //Определения номинальных значений уставок  для найденного БИВ2x (0х04) BIVx3
                                 int k = 0;
                                 // i1 takes 17, 19 and 21: three register pairs, one per level
                                 // setpoint, matching number_point_shift = 3. The last pair uses
@@ -733,13 +734,13 @@ namespace BIV
                                 try
                                 {
                                     mas_tmp = rd_byte_04.command_read_byte(adr_massiv[i], PortName, 84);
-                                    Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                                    Thread.Sleep(time_04);
                                 }
                                 catch (ModbusException ex)
                                 {
                                     Console.WriteLine("Modbus_3: " + ex.Message);
                                 }                                
-                                /////4.Определения номинальных значений уставок температуры для найденного БИВ2x (0х04) BIVx3
+                                //Определения номинальных значений уставок температуры для найденного БИВ2x (0х04) BIVx3
                                 int k = 0;
                                 // i1 runs 20, 22, ..., 82, which is (82 - 20) / 2 + 1 = 32 pairs
                                 // and matches number_point_temper. The last pair uses registers 82
@@ -762,13 +763,13 @@ namespace BIV
                                 try
                                 {
                                     mas_tmp = rd_byte_04.command_read_byte(adr_massiv[i], PortName, 18);
-                                    Thread.Sleep(time_04);                                                 //1.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                                    Thread.Sleep(time_04);
                                 }
                                 catch (ModbusException ex)
                                 {
                                     Console.WriteLine("Modbus_4: " + ex.Message);
                                 }
-                                /////4.Определения номинальных значений уставок  для найденного БИВ2x (0х04) BIVx3  
+                                //Определения номинальных значений уставок  для найденного БИВ2x (0х04) BIVx3  
                                 
                                 short[] bb = new short[2];
                                 // Pressure has a single setpoint, in registers 16 and 17 of the 18
@@ -782,7 +783,7 @@ namespace BIV
                             }
 
                             ///////////////////////////////
-                            try //5.	Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
+                            try //Полученный  массива 11-14 из массива Input Register (0х04) BIVx3
 
                             {
                                 massiv_biv2 = rd_byte_04.command_read_byte(adr_massiv[i], PortName, number_reg);
@@ -818,32 +819,32 @@ namespace BIV
                                 }
                             }
                             
-                            //7.	Определения значения 7-го байта для Input Register (0х04) BIVx3 обозначающего датчика уровня или температуры 
+                            //Определения значения 7-го байта для Input Register (0х04) BIVx3 обозначающего датчика уровня или температуры 
                             Array_type[i] = massiv_biv2[1];
                             // Each field is copied out of massiv_biv2 and then zeroed. The
                             // matrices above were filled first, so the zeroing does not alter
                             // arr_press, arr_temper or arr_shift.
                             massiv_biv2[1] = 0;
-                            //8.	Определения значения 14-го байта для Input Register (0х04) BIVx3 обозначающего датчика уровня или температуры 
+                            //Определения значения 14-го байта для Input Register (0х04) BIVx3 обозначающего датчика уровня или температуры 
                             Array_hour_mess[i] = massiv_biv2[7];
                             massiv_biv2[7] = 0;
                             Array_minute_mess[i] = massiv_biv2[8];
                             massiv_biv2[8] = 0;
                             Array_second_mess[i] = massiv_biv2[9];
                             massiv_biv2[9] = 0;
-                            //9.	Определения значения 1-го байта для Input Register (0х04) BIVx3 обозначающего адреса датчика BIV2x 
+                            //Определения значения 1-го байта для Input Register (0х04) BIVx3 обозначающего адреса датчика BIV2x 
                             Array_address_biv2[i] = massiv_biv2[0];
                             massiv_biv2[0] = 0;
-                            //10.Определения значения 2-го байта для Input Register (0х04) BIVx3 обозначающего версии ПО  датчика BIV2x 
+                            //Определения значения 2-го байта для Input Register (0х04) BIVx3 обозначающего версии ПО  датчика BIV2x 
                             Array_ver_prog[i] = massiv_biv2[2];
                             massiv_biv2[2] = 0;
-                            //11.Определения значения 3-го  байта для Input Register (0х04) BIVx3 обозначающего статуса  датчика BIV2x 
+                            //Определения значения 3-го  байта для Input Register (0х04) BIVx3 обозначающего статуса  датчика BIV2x 
                             Array_status[i] = massiv_biv2[3];
                             massiv_biv2[3] = 0;
-                            //12. Определения значения 3-го  байта для Input Register (0х04) BIVx3 обозначающего непропущенных соседних записей  датчика BIV2x 
+                            // Определения значения 3-го  байта для Input Register (0х04) BIVx3 обозначающего непропущенных соседних записей  датчика BIV2x 
                             Array_sv_error[i] = massiv_biv2[4];
                             massiv_biv2[4] = 0;
-                            //13.Определения значения 3-го  байта для Input Register (0х04) BIVx3 обозначающего статуса батареи датчика BIV2x 
+                            //Определения значения 3-го  байта для Input Register (0х04) BIVx3 обозначающего статуса батареи датчика BIV2x 
                             Array_bat[i] = massiv_biv2[14];
                             massiv_biv2[14] = 0;                   
                         }
@@ -860,7 +861,7 @@ namespace BIV
                         }
                     }
                 }
-                //1.	Обновление основной таблицы по найденным ModBUS адресам 
+                //Обновление основной таблицы по найденным ModBUS адресам 
 
                 if (prep != 1)
                 {
@@ -945,7 +946,7 @@ namespace BIV
                                 string bat_text = Array_bat[i].ToString();
 
 
-                                //2.	Заполнение других столбцов таблци основного окна программы по найденным ModBUS адресам                   
+                                //Заполнение других столбцов таблци основного окна программы по найденным ModBUS адресам                   
                                 this.BeginInvoke(new MyDelegate_table_1(AddRow_table_1), new object[] {  row_number.ToString(),
                                                                                                          adr_massiv[i].ToString(),
                                                                                                          type_text,
